@@ -1,0 +1,23 @@
+using UnityEngine;
+using System.Collections.Generic;
+using EvvaRio;
+[System.Serializable]
+public class DeathtypeComment : MonoBehaviour {
+    public int ID;
+    public int DeathID;
+    public string Comment;
+
+    //ID参照但データ取得
+    public static DeathtypeComment GetItemCotegory(int iID)
+    {
+        // Both methods use the key "deathtypcomment" as spelled here; change them together.
+        return new TableDataManager().Find<DeathtypeComment>("deathtypcomment", iID.ToString());
+
+    }
+    //全データ取得
+    public static List<DeathtypeComment> GetItemCategoryList()
+    {
+        return new TableDataManager().Search<DeathtypeComment>("deathtypcomment", isReverse: true);
+
+    }
+}

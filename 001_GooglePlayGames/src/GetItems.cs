@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds how an item was obtained for the caller.
+/// </summary>
+public class GetItems
+{
+    public int acquisitionTime { get; set; }
+    public bool isFirstGet { get; set; }
+}
