@@ -125,4 +125,22 @@ public class Common
 
     // アイテム欄にカウントダウンを表示しないための制御文字
     public static int notCountItemTime          = -1;
+
+    // 死因（DethTypeNumと同じ値）
+    public const int deadTypeFall               = 1;
+    public const int deadTypeRiver              = 2;
+    public const int deadTypeMagicFlame         = 3;
+    public const int deadTypeMagicThunder       = 4;
+    public const int deadTypeSlash              = 5;
+    public const int deadTypeArrow              = 6;
+    public const int deadTypeFlowed             = 7;
+    public const int deadTypeDeadLine           = 8;
+    public const int deadTypeWind               = 9;
+
+    // 無効化する攻撃（DisableAttackEnumと同じ値）
+    public const int uselessTypeArrow           = 1;
+    public const int uselessTypeSlash           = 2;
+    public const int uselessTypeWind            = 3;
+    public const int uselessTypeThunder         = 4;
+    public const int uselessTypeFlame           = 5;
 }

@@ -167,5 +167,6 @@ public class Menu_Debug : Menu
     }
     protected override void OnBack()
     {
+        GameDebug.TerminateDebugMenu();
     }
 }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
+using EvvaRio;
 
 /* チュートリアルの進行 */
 public class TutorialController : MonoBehaviour

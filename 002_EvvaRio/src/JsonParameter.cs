@@ -60,15 +60,14 @@ public class JsonParameter
 	// 指定した名前のintを取得
 	public int GetInt(string iName)
 	{
-		// LitJson yields integers as long here, so the value is unboxed as long before narrowing;
-		// unboxing straight to int would throw.
-		return (int)((long)Get(iName));
+		// LitJson yields small integers as int and large ones as long, so the value is converted.
+		return System.Convert.ToInt32(Get(iName));
 	}
 
 	// 指定した名前のlongを取得
 	public long GetLong(string iName)
 	{
-		return (long)Get(iName);
+		return System.Convert.ToInt64(Get(iName));
 	}
 
 	// 指定した名前のboolを取得

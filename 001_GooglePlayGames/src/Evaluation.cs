@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows a grade on the result board as that many of its child objects.
+/// </summary>
+public class Evaluation : MonoBehaviour {
+
+    public void SetEvaluationObjects (int num) {
+        int i = 0;
+        foreach (Transform child in transform) {
+            child.gameObject.SetActive (i < num);
+            i++;
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+using EvvaRio;
+
+// Starts the host on a fresh save folder; saved values can be put there first, as an earlier play would have.
+public abstract class HostFixture : IDisposable
+{
+	protected Shell sh;
+
+	protected HostFixture()
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Directory.CreateTempSubdirectory().FullName);
+	}
+
+	protected Shell Start(params (string key, int value)[] saved)
+	{
+		Engine.Reset();
+		foreach ((string key, int value) in saved) PlayerPrefs.SetInt(key, value);
+		return sh = new Shell();
+	}
+
+	public void Dispose() { Engine.Reset(); }
+}
+
+public class HostTests : HostFixture
+{
+	[Fact]
+	public void BootsIntoTitleWithTheSingletons()
+	{
+		Start();
+		Assert.StartsWith("== Title", sh.Run("show"));
+		Assert.NotNull(GameObject.Find("EternalObjects").GetComponent<GameData>());
+		Assert.Equal(101, Player.GetPlayer().GetCharacterID());
+	}
+
+	[Fact]
+	public void ProgressIsThereAfterQuitAndANewStart()
+	{
+		Start().Run("press Debug");
+		sh.Run("press AddCoin");
+		sh.Run("quit");
+		Start().Run("press Debug");
+		sh.Run("press AddCoin");
+		Assert.Contains("Coin=2000", sh.Run("prefs"));
+	}
+
+	[Fact]
+	public void EveryMenuButtonMovesToItsScene()
+	{
+		Start();
+		foreach (string[] step in new[] { new[] { "Character", "CharacterSelect" }, new[] { "Collection", "Collection" }, new[] { "Gacha", "Gacha" },
+			new[] { "Record", "Record" }, new[] { "Option", "Option" }, new[] { "Record", "Record" }, new[] { "Character", "CharacterSelect" },
+			new[] { "Gacha", "Gacha" }, new[] { "Character", "CharacterSelect" }, new[] { "Option", "Option" }, new[] { "Collection", "Collection" },
+			new[] { "Option", "Option" }, new[] { "Back", "Title" } })
+			Assert.Contains("== " + step[1] + "\n", sh.Run("press " + step[0]));
+	}
+
+	[Fact]
+	public void DebugMenuOpensAsAChildAndBackClosesIt()
+	{
+		Start().Run("press Debug");
+		Assert.False(MenuManager.GetMenu<Menu>("Menu_Debug").GetParent().IsEnable());
+		Assert.Contains("- [AddCoin]", sh.Run("press Back"));
+		sh.Run("press Debug");
+		Assert.Contains("- [AddCoin]", sh.Run("back"));
+		Assert.Contains("[Debug]", sh.Run("show"));
+	}
+}

@@ -1,0 +1,239 @@
+using System;
+using System.IO;
+using EvvaRio;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The engine stand-in is one static world, so the test classes must not run side by side.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// The project classes: tables, save data, scene requests, menus and dialogs, sound and deaths.
+public class ProjectClassesTests : IDisposable
+{
+	public ProjectClassesTests()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "proj" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(dir);
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", dir);
+		Engine.Reset();
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+	}
+
+	// Records the answer a dialog hands to its caller.
+	class Answer : MonoBehaviour
+	{
+		public string mName;
+		void OnButtonPressed(ButtonController iButton) { mName = iButton.name; }
+	}
+
+	static GameObject Go(string name, GameObject parent = null)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null) go.transform.SetParent(parent.transform, false);
+		return go;
+	}
+
+	static ButtonController Button(string name, GameObject parent, ButtonController.ButtonType type, string target = "")
+	{
+		ButtonController b = Go(name, parent).AddComponent<ButtonController>();
+		b.Type = type;
+		b.TargetName = target;
+		b.SetUpOnAwake = true;
+		return b;
+	}
+
+	// The lasting singletons the framework needs: sound, save data and menus.
+	static void Eternal()
+	{
+		GameObject go = Go("EternalObjects");
+		go.AddComponent<AudioSource>();
+		SoundManager sound = go.AddComponent<SoundManager>();
+		sound.mBGM = go.AddComponent<BGM>();
+		sound.mSESource = Go("SE", go).AddComponent<AudioSource>();
+		sound.mSEClips = new[] { new AudioClip() };
+		sound.mBGMClips = new[] { new AudioClip() };
+		go.AddComponent<GameData>();
+		GameObject menus = Go("MenuManager");
+		menus.AddComponent<MenuManager>();
+		menus.AddComponent<ButtonController>().Type = ButtonController.ButtonType.ESCAPE;
+	}
+
+	static void Scene(Action build)
+	{
+		Engine.RegisterScene("Test", build);
+		Engine.LoadScene("Test");
+		Engine.Step(1f / 30f);
+	}
+
+	[Fact]
+	public void TablesGiveTheSameRowForAnIdAndNullForAnUnknownOne()
+	{
+		Item item = Item.GetItem(101);
+		Assert.Same(item, Item.GetItem(101));
+		Assert.Contains(item, Item.GetItemList());
+		Assert.Null(Item.GetItem(9999));
+		Assert.NotEmpty(GameString.GetString("Tweet_Hashtag"));
+		Assert.Equal(string.Empty, GameString.GetString("No_Such_String"));
+	}
+
+	[Fact]
+	public void SavedProgressIsThereAfterQuitAndRestart()
+	{
+		Scene(Eternal);
+		Player.GetPlayer().SetCoin(321);
+		SoundManager.GetInstance().SetBGMVolume(0.25f);
+		Engine.SendToAll("OnApplicationQuit");
+		Player.GetPlayer().SetCoin(0);
+
+		Engine.Reset();
+		Scene(Eternal);
+		Assert.Equal(321, Player.GetPlayer().GetCoin());
+		Assert.Equal(0.25f, SoundManager.GetInstance().GetBGMVolume());
+	}
+
+	[Fact]
+	public void BootGoesToTitleAndARequestWhileOneIsPendingIsIgnored()
+	{
+		Engine.RegisterPrefab("UIs/UI_Loading", () => Go("UI_Loading").AddComponent<UI_Loading>().gameObject);
+		Engine.RegisterScene("Initialize", () =>
+		{
+			Eternal();
+			ScreenFade fade = Go("ScreenFade").AddComponent<ScreenFade>();
+			fade.mFadeSeconds = 0.2f;
+			Go("Image", fade.gameObject).AddComponent<Image>();
+			Go("SceneManager").AddComponent<SceneManager>();
+		});
+		Engine.RegisterScene("Title", () => Go("TitleMenu"));
+		Engine.RegisterScene("Option", () => Go("OptionMenu"));
+
+		Engine.LoadScene("Initialize");
+		Engine.Step(1f / 30f);
+		SceneManager.RequestScene("Option", true);
+		Engine.Run(1f);
+		Assert.Equal("Title", Application.loadedLevelName);
+		Assert.True(UnityEngine.Object.FindObjectOfType(typeof(UI_Loading)) == null);
+
+		SceneManager.RequestScene("Option", true);
+		Engine.Run(1f);
+		Assert.Equal("Option", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void ChildMenuLocksItsParentUntilBack()
+	{
+		Engine.RegisterPrefab("UIs/Child", () =>
+		{
+			GameObject child = Go("Child");
+			child.AddComponent<Menu>().mDismissOnStart = true;
+			Button("Back", child, ButtonController.ButtonType.BACK);
+			return child;
+		});
+		Menu parent = null;
+		Scene(() =>
+		{
+			Eternal();
+			parent = Go("Parent").AddComponent<Menu>();
+			Button("Open", parent.gameObject, ButtonController.ButtonType.BOOT_MENU, "Child");
+		});
+
+		GameObject.Find("Open").GetComponent<ButtonController>().OnPressed();
+		Engine.Step(1f / 30f);
+		Assert.False(parent.IsEnable());
+
+		GameObject.Find("Child").GetComponentInChildren<ButtonController>().OnPressed();
+		Engine.Step(1f / 30f);
+		Assert.True(parent.IsEnable());
+		Assert.True(GameObject.Find("Child") == null);
+	}
+
+	[Fact]
+	public void DialogHandsTheAnswerToItsCallerAndReleasesTheMenuUnderIt()
+	{
+		Engine.RegisterPrefab("UIs/Dialog_Common", () =>
+		{
+			GameObject dialog = Go("Dialog_Common");
+			dialog.AddComponent<UI_Dialog>().mDismissOnStart = true;
+			Go("Message", dialog).AddComponent<Text>();
+			foreach (string name in new[] { "Yes", "No", "OK" }) Button(name, dialog, ButtonController.ButtonType.NONE);
+			return dialog;
+		});
+		Menu menu = null;
+		Scene(() =>
+		{
+			Eternal();
+			menu = Go("Title").AddComponent<Menu>();
+			menu.gameObject.AddComponent<Answer>();
+		});
+
+		Assert.True(MenuManager.BootCommonDialogYesNo(menu.gameObject, "Quit?"));
+		UI_Dialog dialog = MenuManager.GetMenu<UI_Dialog>("Dialog_Common");
+		Assert.Equal("Quit?", dialog.transform.FindChild("Message").GetComponent<Text>().text);
+		Assert.False(dialog.transform.FindChild("OK").gameObject.activeSelf);
+		Assert.False(menu.IsEnable());
+
+		dialog.transform.FindChild("Yes").GetComponent<ButtonController>().OnPressed();
+		Engine.Step(1f / 30f);
+		Assert.Equal("Yes", menu.GetComponent<Answer>().mName);
+		Assert.True(menu.IsEnable());
+		Assert.True(dialog == null);
+	}
+
+	[Fact]
+	public void SoundFollowsTheOptionFlags()
+	{
+		Scene(Eternal);
+		SoundManager sound = SoundManager.GetInstance();
+		PlayerOption.GetInstance().SetSE(false);
+		sound.Play(SE_TRACK.OK);
+		Assert.False(sound.mSESource.isPlaying);
+		PlayerOption.GetInstance().SetSE(true);
+		sound.Play(SE_TRACK.OK);
+		Assert.True(sound.mSESource.isPlaying);
+
+		sound.Play(BGM_TRACK.TITLE);
+		PlayerOption.GetInstance().SetBGM(false);
+		Assert.Equal(0f, sound.mBGM.GetComponent<AudioSource>().volume);
+		PlayerOption.GetInstance().SetBGM(true);
+		Assert.Equal(sound.GetBGMVolume(), sound.mBGM.GetComponent<AudioSource>().volume);
+	}
+
+	[Fact]
+	public void FallingInTheRiverIsCountedAsARiverDeath()
+	{
+		Engine.RegisterPrefab("Prefab/Character/Rabbit", () =>
+		{
+			GameObject model = Go("Rabbit");
+			model.AddComponent<Animator>();
+			model.AddComponent<Blink>();
+			Go("Body", model).AddComponent<SkinnedMeshRenderer>();
+			Go("CenterRoot", Go("Root", model));
+			return model;
+		});
+		GameCharacter player = null;
+		Player.GetPlayer().SetGameMode(Common.gameModeStanderd);
+		Scene(() =>
+		{
+			Eternal();
+			Go("GameController").tag = "GameController";
+			GameObject coin = Go("CoinText");
+			coin.AddComponent<Text>();
+			coin.AddComponent<CoinNumberController>();
+			GameObject go = Go("Player");
+			go.tag = "Player";
+			go.AddComponent<AudioSource>();
+			go.AddComponent<BoxCollider>();
+			player = go.AddComponent<GameCharacter>();
+			player.targetIcon = player.keyEmotion = player.dieEffectRiver = player.dieEffectCommon = Go("Effect");
+		});
+		player.SetIsActive(true);
+		int deaths = Player.GetPlayer().GetDieTypeRiver();
+
+		player.SendMessage("Die", 2);
+		Assert.Equal(deaths + 1, Player.GetPlayer().GetDieTypeRiver());
+	}
+}
