@@ -63,6 +63,7 @@ public static class Prefabs
 		ChestDefault = Engine.RegisterPrefab("Prefab/Chest/Chest", () => Chest("Chest"));
 		ChestSnow = Engine.RegisterPrefab("Prefab/Chest/Chest_Snow", () => Chest("Chest_Snow"));
 		Snow = Engine.RegisterPrefab("Prefab/Weather/Snow", () => Build.Go("Snow"));
+		TitleScene.RegisterPrefabs();
 		MapMaterial = new Material { name = "map" };
 		ObjectsMaterial = new Material { name = "objects" };
 		ScoreBoardMaterial = new Material { name = "scoreboard" };

@@ -37,6 +37,7 @@ public class Shell
 		Engine.SetScreen(640, 1136);
 		Scenes.Register();
 		Prefabs.Register();
+		MapPrefabs.Register();
 		Engine.LoadScene("Initialize");
 		Engine.Run(2f, Frame);
 	}
@@ -145,7 +146,7 @@ public class Shell
 			Text t = o.GetComponent<Text>();
 			if (t != null && t.enabled && t.text != "") line += (line == "" ? name : "") + ": " + t.text.Replace("\n", " ");
 			Image i = o.GetComponent<Image>();
-			if (i != null && i.sprite != null) line += (line == "" ? name : "") + " <" + i.sprite.name + ">";
+			if (i != null && i.sprite != null) line += (line == "" ? name : "") + " <" + (i.sprite.name == "" ? "image" : i.sprite.name) + ">";
 			string hint;
 			if (Build.Clicks.TryGetValue(o.name.Replace("(Clone)", ""), out hint)) line += (line == "" ? name : "") + " {" + hint + "}";
 			if (line != "") lines.Add(line);

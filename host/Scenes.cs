@@ -9,8 +9,7 @@ public static class Scenes
 	public static void Register()
 	{
 		Engine.RegisterScene("Initialize", Initialize);
-		System.Type title = typeof(Scenes).Assembly.GetType("TitleScene");
-		if (title != null) Engine.RegisterScene("Title", (System.Action)System.Delegate.CreateDelegate(typeof(System.Action), title.GetMethod("Build")));
+		Engine.RegisterScene("Title", TitleScene.Build);
 		Engine.RegisterScene("CharacterSelect", CharacterSelect);
 		Engine.RegisterScene("CharacterView", CharacterView);
 		Engine.RegisterScene("Collection", Collection);
@@ -92,7 +91,7 @@ public static class Scenes
 		GameObject menu = Menu<Menu_CharacterSelect>("Back", "Collection", "Gacha", "Record", "Option");
 		CharacterSelectMain main = Build.Add<CharacterSelectMain>("Characters", menu);
 		main.iconBase = Prefabs.CharacterIcon;
-		main.pageText = Build.Text("Page", menu);
+		main.pageText = Build.Text("PageNumber", menu);
 		Build.Click(main.gameObject, "click Characters NextPage|BackPage");
 	}
 

@@ -67,8 +67,6 @@ public static class TitleScene
 
 	public static void Build()
 	{
-		if (P("Wall") == null) RegisterPrefabs();
-
 		GameObject controller = B.Go("GameController", null, "GameController");
 		controller.AddComponent<AudioSource>();
 
@@ -309,6 +307,7 @@ public static class TitleScene
 		gc.scoreBonusEffect = scoreBonus;
 
 		GameCharacter character = player.AddComponent<GameCharacter>();
+		character.speed = 4f;	// a hop takes 7.5 frames at 1/30 s, so its last step lands on the tile
 		character.moveLimits = limits.transform;
 		character.coinEffectIntervalTime = 0.1f;
 		character.sePlayDelayTime = 0.1f;
@@ -358,7 +357,7 @@ public static class TitleScene
 	static InstantItemSkillIcon Icon(string name, GameObject parent)
 	{
 		InstantItemSkillIcon icon = B.Add<InstantItemSkillIcon>(name, parent);
-		icon.icon = Img("Icon", icon.gameObject, null);
+		icon.icon = Img(name + "Image", icon.gameObject, null);
 		icon.changeRate = 2f;
 		return icon;
 	}

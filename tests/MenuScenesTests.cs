@@ -33,10 +33,10 @@ public class MenuScenesTests : HostFixture
 		SceneManager.RequestScene("CharacterSelect");
 		GameObject.Find("Characters").GetComponent<CharacterSelectMain>().maxDisplay = 2;
 		Engine.Step(Shell.Frame);
-		Assert.Contains("Page: 1/2", sh.Run("show"));
-		Assert.Contains("+ Page: 2/2", sh.Run("click Characters NextPage"));
+		Assert.Contains("PageNumber: 1/2", sh.Run("show"));
+		Assert.Contains("+ PageNumber: 2/2", sh.Run("click Characters NextPage"));
 		Assert.Single(GameObject.Find("Characters").GetComponent<CharacterSelectMain>().GetComponentsInChildren<ViewCharacterIcon>());
-		Assert.Contains("+ Page: 1/2", sh.Run("click Characters NextPage"));
+		Assert.Contains("+ PageNumber: 1/2", sh.Run("click Characters NextPage"));
 	}
 
 	[Fact]
@@ -166,13 +166,17 @@ public class MenuScenesTests : HostFixture
 	}
 
 	[Fact]
-	public void DebugCollidersAndReloadActOnTheTitle()
+	public void DebugCollidersInstantItemAndReloadActOnTheTitle()
 	{
 		Start().Run("press Debug");
 		sh.Run("press ColliderOff");
 		Assert.False(GameObject.Find("Player").GetComponent<BoxCollider>().enabled);
-		Assert.Contains("- [Reload]", sh.Run("press Reload"));
+		sh.Run("press ColliderOn");
 		Assert.True(GameObject.Find("Player").GetComponent<BoxCollider>().enabled);
+		Assert.Contains("+ InstantIconImage <Icon_Coin>", sh.Run("press Shinkohei"));
+		string reloaded = sh.Run("press Reload");
+		Assert.Contains("- [Reload]", reloaded);
+		Assert.Contains("- InstantIconImage", reloaded);
 	}
 
 	[Fact]

@@ -38,12 +38,14 @@ namespace EvvaRio
 		// 表を読み込む（一度だけ）
 		private List<T> GetTable<T>(string iTable)
 		{
-			if (!sTables.ContainsKey(iTable))
+			// 同じ表を別の行クラスで読むこともあるので、行クラスごとに保持する
+			string lKey = iTable + "/" + typeof(T).Name;
+			if (!sTables.ContainsKey(lKey))
 			{
 				TextAsset lText = Resources.Load<TextAsset>(string.Format(TABLE_PATH_FORMAT, iTable));
-				sTables[iTable] = JsonMapper.ToObject<List<T>>(lText.text);
+				sTables[lKey] = JsonMapper.ToObject<List<T>>(lText.text);
 			}
-			return (List<T>)sTables[iTable];
+			return (List<T>)sTables[lKey];
 		}
 	}
 }
