@@ -38,6 +38,7 @@ public class Shell
 		Scenes.Register();
 		Prefabs.Register();
 		MapPrefabs.Register();
+		Engine.SetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
 		Engine.LoadScene("Initialize");
 		Engine.Run(2f, Frame);
 	}

@@ -17,10 +17,10 @@ public class TitleTests : HostFixture, IDisposable
 	{
 		ForgetPlayer();
 		Engine.Reset();
-		if (online) Engine.SetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
 		PlayerPrefs.SetInt("tutorialNumbers", 4);
 		foreach ((string key, int value) in saved) PlayerPrefs.SetInt(key, value);
 		sh = new Shell();
+		if (!online) sh.Run("net off");
 		sh.Run("show");
 		return sh;
 	}
