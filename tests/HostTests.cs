@@ -67,4 +67,17 @@ public class HostTests : HostFixture
 		Assert.Contains("- [AddCoin]", sh.Run("back"));
 		Assert.Contains("[Debug]", sh.Run("show"));
 	}
+
+	[Fact]
+	public void ATouchBeginShowsTheTouchEffectThere()
+	{
+		Start();
+		Engine.SetTouches(new Touch { fingerId = 0, position = new Vector2(100, 200), phase = TouchPhase.Began });
+		Engine.Step(Shell.Frame);
+		Engine.SetTouches();
+		GameObject effect = GameObject.Find("Touch(Clone)");
+		Assert.NotNull(effect);
+		Engine.Run(1.5f);
+		Assert.True(GameObject.Find("Touch(Clone)") == null);
+	}
 }
