@@ -30,6 +30,8 @@ public static class Prefabs
 	public static void Register()
 	{
 		Engine.RegisterPrefab("UIs/Menu_Debug", DebugMenu);
+		Engine.RegisterPrefab("UIs/Menu_Result", () => StartMenu<Menu_Result>("Menu_Result", "Share").gameObject);
+		Engine.RegisterPrefab("UIs/Menu_Battle", () => { Menu_Battle m = StartMenu<Menu_Battle>("Menu_Battle", "Title"); m.mGauge = Build.Add<Image>("Gauge", m.gameObject); return m.gameObject; });
 		foreach (string d in new[] { "Dialog_Common", "Dialog_Quit", "Dialog_Purchase" }) Engine.RegisterPrefab("UIs/" + d, () => Dialog(d));
 		Engine.RegisterPrefab("UIs/UI_Loading", () => Build.Text("UI_Loading", null, "Now Loading...").gameObject.AddComponent<UI_Loading>().gameObject);
 		Engine.RegisterPrefab("Effects/Touch", () => Build.Add<ItemEffectController>("Touch").gameObject);
@@ -96,6 +98,15 @@ public static class Prefabs
 		foreach (string b in new[] { "Clear", "AddCoin", "AddKey", "AddAllChara", "ColliderOn", "ColliderOff", "Reload", "Shinkohei" }) Build.Button(b, menu.gameObject);
 		Build.Button("Back", menu.gameObject, ButtonController.ButtonType.BACK);
 		return menu.gameObject;
+	}
+
+	// A child menu whose Start button leaves for the scene named in its TargetName.
+	static T StartMenu<T>(string name, string target) where T : Menu
+	{
+		T menu = Build.Add<T>(name);
+		menu.mDismissOnStart = true;	// booted as a child by BootChildMenu
+		Build.Button("Start", menu.gameObject, ButtonController.ButtonType.NONE, target);
+		return menu;
 	}
 
 	static GameObject Dialog(string name)

@@ -80,6 +80,7 @@ public static class TitleScene
 		foreach (string side in new[] { "LimitLeft", "LimitRight" })
 			B.Add<BoxCollider>(side, limits).transform.localPosition = new Vector3(side == "LimitLeft" ? -5f : 5f, 0.5f, 0f);
 		InstantItemSkillEffects effects = B.Add<InstantItemSkillEffects>("InstantItemSkillEffects", player);
+		MapPrefabs.AddFloors();
 
 		// The dead line: its trigger kills through the touch function (death type 8), the model follows one space behind.
 		GameObject wall = B.Go("DebtLine");
@@ -213,6 +214,7 @@ public static class TitleScene
 		keys.gameObject.AddComponent<KeyViewController>().text = keys;
 		GameObject stop = Img("StopButton", hud, "stop").gameObject;
 		B.Click(stop, "click GameController Pause");
+		B.Button("BattleMenu", stop, ButtonController.ButtonType.BOOT_MENU, "Menu_Battle");
 		Image unitIcon = Img("UnitIcon", hud, null);
 		GameObject alert = B.Go("Alert", hud);
 		alert.AddComponent<CanvasRenderer>();
@@ -244,6 +246,7 @@ public static class TitleScene
 		result.AddComponent<RectTransform>();
 		B.Button("ResultButton", result);
 		B.Button("Sns", result);
+		B.Button("ResultMenu", result, ButtonController.ButtonType.BOOT_MENU, "Menu_Result");
 		GameObject warning = B.Text("ShareWarning", result, "つうしんできないのでシェアできません").gameObject;
 		warning.AddComponent<CountActiveTime>();
 		warning.SetActive(false);

@@ -80,4 +80,16 @@ public class HostTests : HostFixture
 		Engine.Run(1.5f);
 		Assert.True(GameObject.Find("Touch(Clone)") == null);
 	}
+
+	[Fact]
+	public void BattleAndResultMenusStartTheSceneTheirButtonNames()
+	{
+		Start(("tutorialNumbers", 4)).Run("press Start");
+		Assert.Contains("+ [Start]", sh.Run("press BattleMenu"));
+		Assert.Contains("+ [Treasure]", sh.Run("press Start") + sh.Run("wait 1"));
+		sh.Run("press Start");
+		sh.Run("wait 25");
+		Assert.Contains("+ [Start]", sh.Run("press ResultMenu"));
+		Assert.Contains("== Share\n", sh.Run("press Start") + sh.Run("wait 1"));
+	}
 }
