@@ -14,7 +14,6 @@ public static class MapPrefabs
 
 	public static void Register()
 	{
-		if (Resources.Load(Parts + "Wood") != null) return;	// registered once
 		GameObject wood = Engine.RegisterPrefab(Parts + "Wood", Wood);
 		foreach (FiledType f in FiledType.GetFiledTypeList())
 		{
@@ -131,16 +130,11 @@ public static class MapPrefabs
 		return floor;
 	}
 
-	// A log of three cells; each cell is a foothold the player stands on (GameCharacter reads the parent's name).
+	// A log: its child is the foothold the player stands on (GameCharacter reads the parent's name).
 	static GameObject Wood()
 	{
 		GameObject wood = B.Add<Driftwood>("Wood").gameObject;
-		for (int i = -1; i <= 1; i++)
-		{
-			Transform cell = Box<Scaffolding>("Scaffolding", "Scaffolding").transform;
-			cell.SetParent(wood.transform, false);
-			cell.localPosition = new Vector3(i * Common.spaceSize, 0, 0);
-		}
+		Box<Scaffolding>("Scaffolding", "Scaffolding").transform.SetParent(wood.transform, false);
 		return wood;
 	}
 
