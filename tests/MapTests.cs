@@ -38,7 +38,7 @@ public abstract class MapFixture : HostFixture
 	// Frames pass until the lotus lane's logs are clear of x (the player's box and a log's miss by 0.9).
 	protected static void NoLogNear(float x)
 	{
-		while (Placed<Scaffolding>().Any(s => s.name == "Scaffolding" && Mathf.Abs(s.transform.position.z - 6) < 0.1f && Mathf.Abs(s.transform.position.x - x) < 1.2f)) Engine.Step(Shell.Frame);
+		for (int i = 0; i < 900 && Placed<Scaffolding>().Any(s => s.name == "Scaffolding" && Mathf.Abs(s.transform.position.z - 6) < 0.1f && Mathf.Abs(s.transform.position.x - x) < 1.2f); i++) Engine.Step(Shell.Frame);
 	}
 
 	protected static List<T> Placed<T>() where T : Component
@@ -64,12 +64,13 @@ public class MapTests : MapFixture
 	public void AFieldItemTakenIsInTheResultsAndTheSave()
 	{
 		Item item;
+		int tries = 0;
 		do
 		{
 			Run();
 			ItemObjectController field = Placed<ItemObjectController>().FirstOrDefault();
 			item = field == null ? null : Field<Item>(field, "thisObject");
-		} while (item == null || item.ID == 2101);	// drawn again when the draw was nothing or a key
+		} while ((item == null || item.ID == 2101) && ++tries < 50);	// drawn again when the draw was nothing or a key
 		string result = Do("tap", "tap", "wait 8");
 		Assert.Contains("<" + item.ModelName + ">", result);
 		Assert.Contains("AcquisitionItem1=" + item.ID + "\n", sh.Run("prefs"));
@@ -102,11 +103,12 @@ public class MapTests : MapFixture
 	public void AnInstantItemStartsItsTimedEffectAndIcon()
 	{
 		InstantItem item;
+		int tries = 0;
 		do
 		{
 			Run();
 			item = Field<InstantItem>(Placed<InstantItemController>()[0], "data");
-		} while (item.IsBackDeadLine);	// drawn again: the wall's push-back ends its effect at once
+		} while (item.IsBackDeadLine && ++tries < 50);	// drawn again: the wall's push-back ends its effect at once
 		string icon = ItemSkillIcon.GetItemSkillIconList().Find(i => i.ID == item.IconNum).Icon;
 		Assert.Contains("<" + icon + ">", Do("tap", "tap", "tap"));
 		Assert.Equal(icon, GameObject.Find("InstantItem(Clone)").GetComponentInChildren<SpriteRenderer>().sprite.name);
@@ -133,7 +135,7 @@ public class MapTests : MapFixture
 	{
 		Run();
 		Do("swipe left", "swipe left", "swipe left", "tap", "tap", "tap", "tap", "tap");
-		while (!Placed<Scaffolding>().Any(s => s.name == "Scaffolding" && Mathf.Abs(s.transform.position.z - 6) < 0.1f && Mathf.Abs(s.transform.position.x + 3) < 0.3f)) Engine.Step(Shell.Frame);
+		for (int i = 0; i < 900 && !Placed<Scaffolding>().Any(s => s.name == "Scaffolding" && Mathf.Abs(s.transform.position.z - 6) < 0.1f && Mathf.Abs(s.transform.position.x + 3) < 0.3f); i++) Engine.Step(Shell.Frame);
 		Do("tap");
 		float x = At("Player").x;
 		Do("wait 0.5");
