@@ -179,9 +179,13 @@ public class TitleTests : HostFixture, IDisposable
 		Assert.Contains("ItemsStar1 <star>", result);
 		Assert.Contains("Emotion <emotion_joy>", result);
 		Assert.Contains("ItemIcon#2", result);
-		Assert.Contains("ItemName: りんご", sh.Run("click ItemIcon#1 Push"));
-		Assert.Contains("ItemName: ほうせき", sh.Run("click Items NextItem"));
-		Assert.Contains("ItemName: りんご", sh.Run("click Items BackItem"));
+		// The field item on lane 2 is drawn at random and may come first.
+		string[] names = { "ItemName: りんご", "ItemName: ほうせき" };
+		string first = sh.Run("click ItemIcon#1 Push");
+		int a = first.Contains(names[0]) ? 0 : 1;
+		Assert.Contains(names[a], first);
+		Assert.Contains(names[1 - a], sh.Run("click Items NextItem"));
+		Assert.Contains(names[a], sh.Run("click Items BackItem"));
 		Assert.Contains(new System.Collections.Generic.KeyValuePair<string, long>(Common.googlePlayGameStandardRankingID, 10), Social.Scores);
 		string prefs = sh.Run("prefs");
 		Assert.Contains("personalbestStandard=10", prefs);
