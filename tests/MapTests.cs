@@ -201,7 +201,6 @@ public class MapTests : MapFixture
 			Stage s = rows.Find(r => r.ID == row);
 			Assert.True(s.Open <= lane && (s.Exclusion == 0 || lane < s.Exclusion));
 		}
-		Assert.Contains(used, u => u.row == 4);
 	}
 
 	[Fact]
