@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using EvvaRio;
@@ -16,12 +17,16 @@ public abstract class HostFixture : IDisposable
 
 	protected Shell Start(params (string key, int value)[] saved)
 	{
+		ForgetPlayer();
 		Engine.Reset();
 		foreach ((string key, int value) in saved) PlayerPrefs.SetInt(key, value);
 		return sh = new Shell();
 	}
 
-	public void Dispose() { Engine.Reset(); }
+	public void Dispose() { Engine.Reset(); ForgetPlayer(); }
+
+	// The Player singleton outlives Engine.Reset: each start begins from a new one, and none is left to the next test.
+	static void ForgetPlayer() { typeof(Player).GetField("sMySelf", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); }
 }
 
 public class HostTests : HostFixture

@@ -11,11 +11,7 @@ public abstract class MapFixture : HostFixture
 	// A fresh save (tutorials done), the title shown; Start pressed unless told otherwise.
 	protected Shell Run(bool start = true, params (string key, int value)[] saved)
 	{
-		typeof(Player).GetField("sMySelf", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		Engine.Reset();
-		PlayerPrefs.SetInt("tutorialNumbers", 4);
-		foreach ((string key, int value) in saved) PlayerPrefs.SetInt(key, value);
-		sh = new Shell();
+		Start(saved.Prepend(("tutorialNumbers", 4)).ToArray());
 		sh.Run("show");
 		if (start) sh.Run("press Start");
 		return sh;

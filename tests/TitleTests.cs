@@ -1,25 +1,17 @@
 using System;
 using System.IO;
-using System.Reflection;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using EvvaRio;
 
 // The Title scene: the title menu, the run from Start to the results, and the title's services, driven by the commands a user types.
-public class TitleTests : HostFixture, IDisposable
+public class TitleTests : HostFixture
 {
-	// The Player singleton outlives Engine.Reset: each boot starts from a new one, and none is left to the next test.
-	static void ForgetPlayer() { typeof(Player).GetField("sMySelf", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); }
-	void IDisposable.Dispose() { Dispose(); ForgetPlayer(); }
-
 	// A boot on the save so far plus the given values; tutorials are done unless the save says otherwise.
 	Shell Boot(bool online, params (string key, int value)[] saved)
 	{
-		ForgetPlayer();
-		Engine.Reset();
-		PlayerPrefs.SetInt("tutorialNumbers", 4);
-		foreach ((string key, int value) in saved) PlayerPrefs.SetInt(key, value);
-		sh = new Shell();
+		Start(saved.Prepend(("tutorialNumbers", 4)).ToArray());
 		if (!online) sh.Run("net off");
 		sh.Run("show");
 		return sh;
