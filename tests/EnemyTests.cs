@@ -78,4 +78,15 @@ public class EnemyTests : MapFixture
 		Do("wait 2");
 		DiedOf(Common.deadTypeArrow, "DieTypeArrow");
 	}
+
+	[Fact]
+	public void AnInstantItemOfTheAttacksKindAbsorbsOneStrike()
+	{
+		Run();
+		StandOn(15, 0);
+		Me().SetItemStatus(InstantItem.GetInstantItemList().Find(i => i.DisableAttack == Common.uselessTypeThunder));
+		for (int i = 0; i < 150 && Me().GetItemStatus().DisableAttack != 0; i++) Engine.Step(Shell.Frame);	// used up, the item is cleared
+		Assert.Equal(0, Me().GetItemStatus().DisableAttack);
+		Assert.True(Me().GetIsActive());
+	}
 }

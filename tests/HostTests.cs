@@ -43,12 +43,14 @@ public class HostTests : HostFixture
 	[Fact]
 	public void ProgressIsThereAfterQuitAndANewStart()
 	{
-		Start().Run("press Debug");
+		Start(("OpenChestCount", 1)).Run("press Debug");
 		sh.Run("press AddCoin");
 		sh.Run("quit");
 		Start().Run("press Debug");
 		sh.Run("press AddCoin");
-		Assert.Contains("Coin=2000", sh.Run("prefs"));
+		string saved = sh.Run("prefs");
+		Assert.Contains("Coin=2000", saved);
+		Assert.Contains("OpenChestCount=1", saved);
 	}
 
 	[Fact]

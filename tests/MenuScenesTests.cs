@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using EvvaRio;
 
-// The menu scenes' jobs (issue 7), driven by the commands a user types. Item list order: Bear, Cat, Rabbit.
+// The menu scenes' jobs (issue 7), driven by the commands a user types. Item list order: Penguin, Panda, Fox, Dog, Bear, Cat | Rabbit.
 public class MenuScenesTests : HostFixture
 {
 	static (string, int)[] OwnsCat(params (string, int)[] more)
@@ -18,23 +18,21 @@ public class MenuScenesTests : HostFixture
 		Start(OwnsCat(("NewItemCount", 1), ("NewItemsID0", 102)));
 		string screen = sh.Run("press Character");
 		Assert.Contains("Icon#1 <?>", screen);
-		Assert.Contains("Icon#2 <icon_Cat>", screen);
+		Assert.Contains("Icon#6 <icon_Cat>", screen);
 		Assert.Contains("New: NEW", screen);
-		Assert.Contains("Selected: せんたく中", screen);
 		Assert.DoesNotContain("==", sh.Run("click CharacterIcon#1 Push"));
-		Assert.Contains("== CharacterView", sh.Run("click CharacterIcon#2 Push"));
+		Assert.Contains("== CharacterView", sh.Run("click CharacterIcon#6 Push"));
 		Assert.DoesNotContain("New: NEW", sh.Run("press Back"));
 	}
 
 	[Fact]
 	public void PagesHoldMaxDisplayIconsAndWrapAround()
 	{
-		Start();
-		SceneManager.RequestScene("CharacterSelect");
-		GameObject.Find("Characters").GetComponent<CharacterSelectMain>().maxDisplay = 2;
-		Engine.Step(Shell.Frame);
-		Assert.Contains("PageNumber: 1/2", sh.Run("show"));
-		Assert.Contains("+ PageNumber: 2/2", sh.Run("click Characters NextPage"));
+		Assert.Contains("PageNumber: 1/2", Start().Run("press Character"));
+		string next = sh.Run("click Characters NextPage");
+		Assert.Contains("+ PageNumber: 2/2", next);
+		Assert.Contains("+ Icon <icon_Rabbit>", next);
+		Assert.Contains("+ Selected: せんたく中", next);
 		Assert.Single(GameObject.Find("Characters").GetComponent<CharacterSelectMain>().GetComponentsInChildren<ViewCharacterIcon>());
 		Assert.Contains("+ PageNumber: 1/2", sh.Run("click Characters NextPage"));
 	}
@@ -44,7 +42,7 @@ public class MenuScenesTests : HostFixture
 	{
 		Start(OwnsCat());
 		sh.Run("press Character");
-		string view = sh.Run("click CharacterIcon#2 Push");
+		string view = sh.Run("click CharacterIcon#6 Push");
 		Assert.Contains("Name: ねこ", view);
 		Assert.Contains("Rarity <rarity2>", view);
 		Assert.Contains("Detail: 雪が好きなねこ。", view);
@@ -63,7 +61,8 @@ public class MenuScenesTests : HostFixture
 	{
 		Start(("Coin", 150));
 		sh.Run("press Character");
-		sh.Run("click CharacterIcon#3 Push");
+		sh.Run("click Characters NextPage");
+		sh.Run("click CharacterIcon#1 Push");
 		Assert.Contains("+ ConfirmText: 100コイン使います", sh.Run("click SkillButton PushKeyIcon"));
 		Assert.Contains("- ConfirmText", sh.Run("click SkillButton NotSettlement"));
 		sh.Run("click SkillButton PushKeyIcon");
@@ -78,7 +77,8 @@ public class MenuScenesTests : HostFixture
 	{
 		Start(("Coin", 99));
 		sh.Run("press Character");
-		sh.Run("click CharacterIcon#3 Push");
+		sh.Run("click Characters NextPage");
+		sh.Run("click CharacterIcon#1 Push");
 		Assert.Contains("+ Alert", sh.Run("click SkillButton Settlement"));
 		Assert.Contains("opneSkillCount=0", sh.Run("prefs"));
 		Assert.Contains("Coin=99", sh.Run("prefs"));
@@ -91,7 +91,7 @@ public class MenuScenesTests : HostFixture
 		string screen = sh.Run("press Collection");
 		Assert.Contains("Name#1: アイテム", screen);
 		Assert.Contains("Percent#1: 0.0%", screen);
-		Assert.Contains("Percent#2: 66.7%", screen);
+		Assert.Contains("Percent#2: 28.6%", screen);
 		Assert.DoesNotContain("かぎ", screen);
 		Assert.Contains("New: NEW", screen);
 		Assert.Contains("== CollectionDetails", sh.Run("click CategoryButton#2 Push"));
@@ -119,6 +119,10 @@ public class MenuScenesTests : HostFixture
 		Assert.Contains("IsSoundPlay=0", saved);
 		Assert.Contains("IsTablet=1", saved);
 		Assert.Contains("CanPush=0", saved);
+		sh.Run("press Back");
+		Assert.Equal(0f, GameObject.Find("BGM").GetComponent<AudioSource>().volume);
+		GameObject.Find("Help").GetComponent<ButtonController>().OnPressed();
+		Assert.False(SoundManager.GetInstance().mSESource.isPlaying);
 	}
 
 	[Fact]
@@ -184,11 +188,13 @@ public class MenuScenesTests : HostFixture
 	{
 		Start(("tutorialNumbers", 4), ("Coin", 100));
 		sh.Run("press Character");
-		Assert.Contains("SkillOpenTutorial:", sh.Run("click CharacterIcon#3 Push"));
+		sh.Run("click Characters NextPage");
+		Assert.Contains("SkillOpenTutorial:", sh.Run("click CharacterIcon#1 Push"));
 		sh.Run("wait 1");
 		Assert.Contains("- SkillOpenTutorial", sh.Run("tap"));
 		sh.Run("press Back");
-		Assert.DoesNotContain("SkillOpenTutorial", sh.Run("click CharacterIcon#3 Push"));
+		sh.Run("click Characters NextPage");
+		Assert.DoesNotContain("SkillOpenTutorial", sh.Run("click CharacterIcon#1 Push"));
 		Assert.Contains("skillOpenTutorial=1", sh.Run("prefs"));
 	}
 
@@ -197,7 +203,7 @@ public class MenuScenesTests : HostFixture
 	{
 		Start(OwnsCat(("CharacterID", 102)));
 		Assert.Contains("Background <bg_snow>", sh.Run("press Character"));
-		sh.Run("click CharacterIcon#2 Push");
+		sh.Run("click CharacterIcon#6 Push");
 		Assert.NotNull(GameObject.Find("Snow(Clone)"));
 		Assert.Equal("map_snow", Prefabs.MapMaterial.mainTexture.name);
 	}

@@ -28,7 +28,8 @@ public class ProjectClassesTests : IDisposable
 	class Answer : MonoBehaviour
 	{
 		public string mName;
-		void OnButtonPressed(ButtonController iButton) { mName = iButton.name; }
+		public int mCount;
+		void OnButtonPressed(ButtonController iButton) { mName = iButton.name; mCount++; }
 	}
 
 	static GameObject Go(string name, GameObject parent = null)
@@ -181,6 +182,11 @@ public class ProjectClassesTests : IDisposable
 		Assert.Equal("Yes", menu.GetComponent<Answer>().mName);
 		Assert.True(menu.IsEnable());
 		Assert.True(dialog == null);
+
+		Answer caller = Go("Caller").AddComponent<Answer>();
+		MenuManager.BootCommonDialogOK(caller.gameObject, "Back?");
+		MenuManager.GetInstance().Escape();	// the dialog is listed twice; closed, it answers no more
+		Assert.Equal(1, caller.mCount);
 	}
 
 	[Fact]

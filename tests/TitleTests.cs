@@ -186,15 +186,35 @@ public class TitleTests : HostFixture
 	}
 
 	[Fact]
-	public void TheThirdPlayRevealsTheRecordCharacter()
+	public void EachRecordCharacterIsGivenAndRevealedOnceOnItsPlay()
 	{
 		Boot(false, ("PlayCount", 2));
 		sh.Run("press Start");
 		string reveal = sh.Run("wait 8");
 		Assert.Contains("RecordName: ねこゲット！！", reveal);
 		Assert.Contains("RecordIcon <icon_Cat>", reveal);
-		Assert.Contains("AcquisitionItem1=102", sh.Run("prefs"));
 		Assert.Contains("- RecordName", sh.Run("tap"));
+		sh.Run("press ResultButton");
+		sh.Run("wait 1");
+		sh.Run("press Start");
+		Assert.DoesNotContain("RecordName", sh.Run("wait 8"));
+		Assert.Contains("AcquisitionNumer1=1", sh.Run("prefs"));
+
+		Boot(false, ("PlayCount", 9));
+		Assert.Contains("RecordName: くまゲット！！", sh.Run("press Start") + sh.Run("wait 8"));
+		Assert.Contains("AcquisitionItem2=103", sh.Run("prefs"));
+	}
+
+	[Fact]
+	public void TheFirstRunsResultTutorialPaysTheBonusCoinsOnce()
+	{
+		Boot(false, ("tutorialNumbers", 0));
+		sh.Run("press Start");
+		for (int i = 0; i < 14; i++) sh.Run("tap");
+		sh.Run("wait 8");
+		sh.Run("wait 3");
+		sh.Run("tap");
+		Assert.Contains("\nCoin=" + (Run().GetWholeCoin() + 10) + "\n", sh.Run("prefs"));
 	}
 
 	[Fact]

@@ -415,10 +415,9 @@ public class GameContoroller : MonoBehaviour {
 		recordItem = RecordItem.GetRecordItemDataList();
 		RecordItem lastGetItem = new RecordItem();
 		foreach (RecordItem ri in recordItem){
-			// Every record item whose unlock play count is at most this run's count is given again
-			// on each run. lastGetItem ends up as the last matching entry, or an empty record if
-			// none match.
-			if(ri.Acquisition <= Player.GetPlayer().GetPlayCount() + 1){
+			// A record item is given once, on the run whose play count reaches it. lastGetItem ends
+			// up as the matching entry, or an empty record if none match.
+			if(ri.Acquisition == Player.GetPlayer().GetPlayCount() + 1){
 				AddItem (ri.ItemID, true);
 				lastGetItem = ri;
 			}
@@ -505,7 +504,7 @@ public class GameContoroller : MonoBehaviour {
 			&& bonusCoinCalc.IsGetBonusCoin (score);
 
 		//ボーナスコイン計算
-		if (Player.GetPlayer ().GetPlayCount () != 0 && !Player.GetPlayer ().GetIsGetCharacter () && !isScoreBonusSkill) {
+		if (Player.GetPlayer ().GetPlayCount () != 0 && !Player.GetPlayer ().GetIsGetCharacter () && !isScoreBonusSkill && !isResulTutorial) {
 			bonusCoin.SetActive (true);
 			bonusCoinCalc.BonusCoin (score);
 		} else {

@@ -207,6 +207,8 @@ namespace EvvaRio
 				.SetDieTypeDeadLine(GetInt(KEY_DIETYPE_DEADLINE, 0));
 			Player.GetPlayer()
 				.SetDieTypeWind(GetInt(KEY_DIETYPE_WIND, 0));
+			Player.GetPlayer()
+				.SetOpenChestCount(GetInt(KEY_OPENCHEST_COUNT, 0));
 
 			Player.GetPlayer()
 				.SetIsSoundPlay(GetBool(KEY_IS_SOUNDPLAY, true));
@@ -351,7 +353,6 @@ namespace EvvaRio
 			SetInt(KEY_DIETYPE_DEADLINE, Player.GetPlayer().GetDieTypeDeadLine());
 			SetInt(KEY_DIETYPE_WIND, Player.GetPlayer().GetDieTypeWind());
 
-			// Saved but never read back in PlayerDataLoad.
 			SetInt(KEY_OPENCHEST_COUNT, Player.GetPlayer().GetOpneChestCoutn());
 
 			SetBool(KEY_IS_SOUNDPLAY, Player.GetPlayer().GetIsSoundPlay());

@@ -47,10 +47,10 @@ namespace EvvaRio
 			return mSEVolume;
 		}
 
-		// 効果音を再生（効果音が無効なら鳴らさない）
+		// 効果音を再生（効果音が無効かミュートなら鳴らさない）
 		public void Play(SE_TRACK iTrack)
 		{
-			if (!PlayerOption.GetInstance().mSE) return;
+			if (!PlayerOption.GetInstance().mSE || !Player.GetPlayer().GetIsSoundPlay()) return;
 			mSESource.volume = mSEVolume;
 			mSESource.clip = mSEClips[(int)iTrack];
 			mSESource.Play();
@@ -69,10 +69,10 @@ namespace EvvaRio
 			UpdateBGMVolume();
 		}
 
-		// BGMの有効フラグを音量に反映
+		// BGMの有効フラグとプレイヤーのミュートを音量に反映
 		public void UpdateBGMVolume()
 		{
-			mBGM.GetComponent<AudioSource>().volume = PlayerOption.GetInstance().mBGM ? mBGM.volume : 0.0f;
+			mBGM.GetComponent<AudioSource>().volume = PlayerOption.GetInstance().mBGM && Player.GetPlayer().GetIsSoundPlay() ? mBGM.volume : 0.0f;
 		}
 
 		// 初期化

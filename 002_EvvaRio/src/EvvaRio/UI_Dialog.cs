@@ -40,7 +40,7 @@ namespace EvvaRio
 		// ボタンを押下した通知を受け取る
 		public override bool OnButtonPressed(ButtonController iButton)
 		{
-			if (iButton.Type == ButtonController.ButtonType.ESCAPE && !IsEscape()) return false;
+			if (!IsBoot() || iButton.Type == ButtonController.ButtonType.ESCAPE && !IsEscape()) return false;
 			Terminate();
 			if (mUnder != null) mUnder.SetEnable(true);
 			if (mCallBack != null) mCallBack.SendMessage("OnButtonPressed", iButton, SendMessageOptions.DontRequireReceiver);
