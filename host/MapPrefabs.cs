@@ -72,7 +72,6 @@ public static class MapPrefabs
 		CreateMap map = floors.AddComponent<CreateMap>();
 		map.coinIncidence = 100;
 		map.createDistance = 15;
-		map.deleteDistance = 10;
 		floors.AddComponent<FloorBlockLodaer>();
 		floors.AddComponent<ObstacleLoader>();
 		floors.AddComponent<LineMagicianLoader>();

@@ -96,7 +96,6 @@ public static class Prefabs
 		Menu_Debug menu = Build.Add<Menu_Debug>("Menu_Debug");
 		menu.mDismissOnStart = true;	// booted as a child by BootChildMenu
 		foreach (string b in new[] { "Clear", "AddCoin", "AddKey", "AddAllChara", "ColliderOn", "ColliderOff", "Reload", "Shinkohei" }) Build.Button(b, menu.gameObject);
-		Build.Button("Back", menu.gameObject, ButtonController.ButtonType.BACK);
 		return menu.gameObject;
 	}
 

@@ -65,14 +65,14 @@ public class HostTests : HostFixture
 	}
 
 	[Fact]
-	public void DebugMenuOpensAsAChildAndBackClosesIt()
+	public void DebugMenuOpensAsAChildIgnoresBackAndReloadClosesIt()
 	{
 		Start().Run("press Debug");
 		Assert.False(MenuManager.GetMenu<Menu>("Menu_Debug").GetParent().IsEnable());
-		Assert.Contains("- [AddCoin]", sh.Run("press Back"));
-		sh.Run("press Debug");
-		Assert.Contains("- [AddCoin]", sh.Run("back"));
-		Assert.Contains("[Debug]", sh.Run("show"));
+		Assert.DoesNotContain("- [AddCoin]", sh.Run("back"));
+		Assert.Contains("- [AddCoin]", sh.Run("press Reload"));
+		sh.Run("wait 1");
+		Assert.Contains("+ [AddCoin]", sh.Run("press Debug"));
 	}
 
 	[Fact]

@@ -86,7 +86,7 @@ public class MapTests : MapFixture
 		Run(true, ("ItemCount", 2), ("AcquisitionItem0", 101), ("AcquisitionNumer0", 1), ("AcquisitionItem1", 2101), ("AcquisitionNumer1", 1));
 		Assert.Contains("+ KeyText: 0", Do(toChest));
 		Do("wait 1.5");
-		Assert.NotNull(GameObject.Find("Apple(Clone)"));	// the only chest item whose Conditions fit road length 4
+		Assert.True(Placed<ChestController>()[0].GetIsOpen());
 		Do("tap");
 		Assert.Equal(new Vector3(2, 0, 4), At("Player"));
 		Assert.Contains("<Apple>", Do("wait 8"));

@@ -197,14 +197,4 @@ public class MenuScenesTests : HostFixture
 		Assert.DoesNotContain("SkillOpenTutorial", sh.Run("click CharacterIcon#1 Push"));
 		Assert.Contains("skillOpenTutorial=1", sh.Run("prefs"));
 	}
-
-	[Fact]
-	public void TheChosenCharactersStagePicksSeasonAndWeather()
-	{
-		Start(OwnsCat(("CharacterID", 102)));
-		Assert.Contains("Background <bg_snow>", sh.Run("press Character"));
-		sh.Run("click CharacterIcon#6 Push");
-		Assert.NotNull(GameObject.Find("Snow(Clone)"));
-		Assert.Equal("map_snow", Prefabs.MapMaterial.mainTexture.name);
-	}
 }

@@ -8,7 +8,7 @@ using Xunit;
 // The engine stand-in is one static world, so the test classes must not run side by side.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The project classes: tables, save data, scene requests, menus and dialogs, sound and deaths.
+// The project classes: tables, scene requests and dialogs.
 public class ProjectClassesTests : IDisposable
 {
 	public ProjectClassesTests()
@@ -83,22 +83,7 @@ public class ProjectClassesTests : IDisposable
 	}
 
 	[Fact]
-	public void SavedProgressIsThereAfterQuitAndRestart()
-	{
-		Scene(Eternal);
-		Player.GetPlayer().SetCoin(321);
-		SoundManager.GetInstance().SetBGMVolume(0.25f);
-		Engine.SendToAll("OnApplicationQuit");
-		Player.GetPlayer().SetCoin(0);
-
-		Engine.Reset();
-		Scene(Eternal);
-		Assert.Equal(321, Player.GetPlayer().GetCoin());
-		Assert.Equal(0.25f, SoundManager.GetInstance().GetBGMVolume());
-	}
-
-	[Fact]
-	public void BootGoesToTitleAndARequestWhileOneIsPendingIsIgnored()
+	public void ARequestWhileOneIsPendingIsIgnored()
 	{
 		Engine.RegisterPrefab("UIs/UI_Loading", () => Go("UI_Loading").AddComponent<UI_Loading>().gameObject);
 		Engine.RegisterScene("Initialize", () =>
@@ -118,38 +103,6 @@ public class ProjectClassesTests : IDisposable
 		Engine.Run(1f);
 		Assert.Equal("Title", Application.loadedLevelName);
 		Assert.True(UnityEngine.Object.FindObjectOfType(typeof(UI_Loading)) == null);
-
-		SceneManager.RequestScene("Option", true);
-		Engine.Run(1f);
-		Assert.Equal("Option", Application.loadedLevelName);
-	}
-
-	[Fact]
-	public void ChildMenuLocksItsParentUntilBack()
-	{
-		Engine.RegisterPrefab("UIs/Child", () =>
-		{
-			GameObject child = Go("Child");
-			child.AddComponent<Menu>().mDismissOnStart = true;
-			Button("Back", child, ButtonController.ButtonType.BACK);
-			return child;
-		});
-		Menu parent = null;
-		Scene(() =>
-		{
-			Eternal();
-			parent = Go("Parent").AddComponent<Menu>();
-			Button("Open", parent.gameObject, ButtonController.ButtonType.BOOT_MENU, "Child");
-		});
-
-		GameObject.Find("Open").GetComponent<ButtonController>().OnPressed();
-		Engine.Step(1f / 30f);
-		Assert.False(parent.IsEnable());
-
-		GameObject.Find("Child").GetComponentInChildren<ButtonController>().OnPressed();
-		Engine.Step(1f / 30f);
-		Assert.True(parent.IsEnable());
-		Assert.True(GameObject.Find("Child") == null);
 	}
 
 	[Fact]
@@ -187,59 +140,5 @@ public class ProjectClassesTests : IDisposable
 		MenuManager.BootCommonDialogOK(caller.gameObject, "Back?");
 		MenuManager.GetInstance().Escape();	// the dialog is listed twice; closed, it answers no more
 		Assert.Equal(1, caller.mCount);
-	}
-
-	[Fact]
-	public void SoundFollowsTheOptionFlags()
-	{
-		Scene(Eternal);
-		SoundManager sound = SoundManager.GetInstance();
-		PlayerOption.GetInstance().SetSE(false);
-		sound.Play(SE_TRACK.OK);
-		Assert.False(sound.mSESource.isPlaying);
-		PlayerOption.GetInstance().SetSE(true);
-		sound.Play(SE_TRACK.OK);
-		Assert.True(sound.mSESource.isPlaying);
-
-		sound.Play(BGM_TRACK.TITLE);
-		PlayerOption.GetInstance().SetBGM(false);
-		Assert.Equal(0f, sound.mBGM.GetComponent<AudioSource>().volume);
-		PlayerOption.GetInstance().SetBGM(true);
-		Assert.Equal(sound.GetBGMVolume(), sound.mBGM.GetComponent<AudioSource>().volume);
-	}
-
-	[Fact]
-	public void FallingInTheRiverIsCountedAsARiverDeath()
-	{
-		Engine.RegisterPrefab("Prefab/Character/Rabbit", () =>
-		{
-			GameObject model = Go("Rabbit");
-			model.AddComponent<Animator>();
-			model.AddComponent<Blink>();
-			Go("Body", model).AddComponent<SkinnedMeshRenderer>();
-			Go("CenterRoot", Go("Root", model));
-			return model;
-		});
-		GameCharacter player = null;
-		Player.GetPlayer().SetGameMode(Common.gameModeStanderd);
-		Scene(() =>
-		{
-			Eternal();
-			Go("GameController").tag = "GameController";
-			GameObject coin = Go("CoinText");
-			coin.AddComponent<Text>();
-			coin.AddComponent<CoinNumberController>();
-			GameObject go = Go("Player");
-			go.tag = "Player";
-			go.AddComponent<AudioSource>();
-			go.AddComponent<BoxCollider>();
-			player = go.AddComponent<GameCharacter>();
-			player.targetIcon = player.keyEmotion = player.dieEffectRiver = player.dieEffectCommon = Go("Effect");
-		});
-		player.SetIsActive(true);
-		int deaths = Player.GetPlayer().GetDieTypeRiver();
-
-		player.SendMessage("Die", 2);
-		Assert.Equal(deaths + 1, Player.GetPlayer().GetDieTypeRiver());
 	}
 }

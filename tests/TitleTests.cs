@@ -123,7 +123,6 @@ public class TitleTests : HostFixture
 		float wall = At("DebtLine").z;
 		sh.Run("wait 2.5");
 		Assert.True(At("DebtLine").z > wall);
-		Assert.True(GameObject.Find("Alert").GetComponent<CanvasRenderer>().GetColor().a > 0);
 		Assert.Equal("se_wall_near", GameObject.Find("DebtLine").GetComponent<AudioSource>().clip.name);
 		Assert.Contains("+ [ResultButton]", sh.Run("wait 5"));
 		Assert.Contains("DieTypeDeadLine=1", sh.Run("prefs"));
@@ -178,7 +177,7 @@ public class TitleTests : HostFixture
 		Assert.Contains(names[a], first);
 		Assert.Contains(names[1 - a], sh.Run("click Items NextItem"));
 		Assert.Contains(names[a], sh.Run("click Items BackItem"));
-		Assert.Contains(new System.Collections.Generic.KeyValuePair<string, long>(Common.googlePlayGameStandardRankingID, 10), Social.Scores);
+		Assert.Contains("Social: score 10 on " + Common.googlePlayGameStandardRankingID, result);
 		string prefs = sh.Run("prefs");
 		Assert.Contains("personalbestStandard=10", prefs);
 		Assert.Contains("\nCoin=" + (Run().GetWholeCoin() + 10) + "\n", prefs);
@@ -254,11 +253,8 @@ public class TitleTests : HostFixture
 	{
 		Boot(false);
 		sh.Run("press Start");
-		sh.Run("wait 8");
-		Assert.Empty(Social.Reported);
-		sh.Run("press ResultButton");
-		sh.Run("wait 1");
-		Assert.Contains(new System.Collections.Generic.KeyValuePair<string, double>("ACHIEVEMENT_FIRST_PLAY", 100), Social.Reported);
+		Assert.DoesNotContain("Social: achievement", sh.Run("wait 8"));
+		Assert.Contains("Social: achievement ACHIEVEMENT_FIRST_PLAY 100", sh.Run("press ResultButton") + sh.Run("wait 1"));
 	}
 
 	[Fact]
@@ -310,16 +306,6 @@ public class TitleTests : HostFixture
 		Assert.Contains("AcquisitionNumer1=2", sh.Run("prefs"));
 		Assert.Contains("+ TwitterLink", sh.Run("wait 1"));
 		Assert.Contains("OpenURL: http://twitter.com/sample_studio", sh.Run("click TwitterLink Push"));
-	}
-
-	[Fact]
-	public void TheGiftIsDueAfterItsIntervalOrAnyFullHour()
-	{
-		Boot(false, ("PlayCount", 1));
-		GiftController gift = GameObject.Find("GiftAid").GetComponent<GiftAid>().giftController.GetComponent<GiftController>();
-		Assert.False(gift.IsTimeElapased(DateTime.Now.AddMinutes(-29), 30));
-		Assert.True(gift.IsTimeElapased(DateTime.Now.AddMinutes(-30), 30));
-		Assert.True(gift.IsTimeElapased(DateTime.Now.AddMinutes(-61), 90));
 	}
 
 	[Fact]

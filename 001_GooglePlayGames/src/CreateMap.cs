@@ -15,10 +15,8 @@ public class CreateMap : MonoBehaviour
 {
     public int coinIncidence = 100;     // コインの出現率（％）
     public int createDistance = 15;     // プレイヤーの前に作っておくレーン数
-    public int deleteDistance = 10;     // プレイヤーの後ろに残すレーン数
 
     private List<Stage> stages;
-    private List<GameObject> lanes = new List<GameObject>();
     private int laneCount;              // 作ったレーン数（次のレーン番号）
     private Transform player;
 
@@ -39,7 +37,7 @@ public class CreateMap : MonoBehaviour
         return coinIncidence;
     }
 
-    // 前方のレーンを足し、後方のレーンを消す
+    // 前方のレーンを足す
     private void Extend()
     {
         while (transform.position.z + laneCount * Common.spaceSize < player.position.z + createDistance * Common.spaceSize)
@@ -53,11 +51,6 @@ public class CreateMap : MonoBehaviour
                 CreateLane(lane);
             }
         }
-        while (lanes.Count > 0 && lanes[0].transform.position.z < player.position.z - deleteDistance * Common.spaceSize)
-        {
-            Destroy(lanes[0]);
-            lanes.RemoveAt(0);
-        }
     }
 
     private void CreateLane(string lane)
@@ -68,7 +61,6 @@ public class CreateMap : MonoBehaviour
         laneObj.transform.position = new Vector3(0, 0, transform.position.z + laneCount * Common.spaceSize);
         GameObject floor = Instantiate(Resources.Load(Common.floorsPath + FiledType.GetFiledType(int.Parse(field[0])).Name) as GameObject);
         floor.transform.SetParent(laneObj.transform, false);
-        lanes.Add(laneObj);
         laneCount++;
         if (field.Length < 2)
         {

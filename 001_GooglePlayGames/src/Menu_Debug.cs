@@ -167,6 +167,5 @@ public class Menu_Debug : Menu
     }
     protected override void OnBack()
     {
-        GameDebug.TerminateDebugMenu();
     }
 }

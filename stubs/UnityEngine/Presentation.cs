@@ -183,9 +183,7 @@ namespace UnityEngine
 
     public sealed class CanvasRenderer : Component
     {
-        Color mColor = Color.white;
-        public void SetColor(Color color) { mColor = color; }
-        public Color GetColor() => mColor;
+        public void SetColor(Color color) { }   // nothing is drawn here
     }
 
     public static class RenderSettings

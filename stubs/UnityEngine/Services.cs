@@ -111,25 +111,21 @@ namespace UnityEngine
             public void Authenticate(Action<bool> callback) { authenticated = true; Console.WriteLine("Social: signed in"); callback?.Invoke(true); }
         }
         static readonly LocalUser sUser = new LocalUser();
-        public static List<KeyValuePair<string, double>> Reported = new List<KeyValuePair<string, double>>();
-        public static List<KeyValuePair<string, long>> Scores = new List<KeyValuePair<string, long>>();
         public static ILocalUser localUser => sUser;
         // Reports are accepted only when signed in, as the service does.
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
-            if (sUser.authenticated) Reported.Add(new KeyValuePair<string, double>(achievementID, progress));
             Console.WriteLine("Social: achievement " + achievementID + " " + progress + (sUser.authenticated ? "" : " (not signed in)"));
             callback?.Invoke(sUser.authenticated);
         }
         public static void ReportScore(long score, string board, Action<bool> callback)
         {
-            if (sUser.authenticated) Scores.Add(new KeyValuePair<string, long>(board, score));
             Console.WriteLine("Social: score " + score + " on " + board + (sUser.authenticated ? "" : " (not signed in)"));
             callback?.Invoke(sUser.authenticated);
         }
         public static void ShowAchievementsUI() { Console.WriteLine("Social: achievements UI"); }
         public static void ShowLeaderboardUI() { Console.WriteLine("Social: leaderboard UI"); }
-        internal static void Clear() { Reported.Clear(); Scores.Clear(); sUser.authenticated = false; }
+        internal static void Clear() { sUser.authenticated = false; }
     }
 }
 
