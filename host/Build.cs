@@ -28,10 +28,12 @@ static class Build
 		return t;
 	}
 
-	// A menu button: the menus compare its name in OnButtonPressed; SetUpOnAwake is inspector data.
+	// A menu button: the menus compare its name in OnButtonPressed; SetUpOnAwake is inspector data. Its collider is what
+	// Menu.SetEnable turns off while a child menu covers the menu; the UI lies apart from the 3D world.
 	public static ButtonController Button(string name, GameObject parent, ButtonController.ButtonType type = ButtonController.ButtonType.NONE, string target = "")
 	{
 		ButtonController b = Add<ButtonController>(name, parent);
+		b.gameObject.AddComponent<BoxCollider>().center = new Vector3(0f, -1000f, 0f);
 		b.Type = type;
 		b.TargetName = target;
 		b.SetUpOnAwake = true;

@@ -70,6 +70,8 @@ public class Shell
 		case "press":
 			ButtonController b = Pick(a[1]).Select(o => o.GetComponent<ButtonController>()).LastOrDefault(x => x != null);
 			if (b == null) return "no button " + a[1] + "\n";
+			// A locked menu's button (collider off) or one under its cover (X under XCover) takes no touch.
+			if (b.GetComponent<BoxCollider>() is BoxCollider c && !c.enabled || GameObject.Find(a[1] + "Cover") != null) return "not pressable: " + a[1] + "\n";
 			b.OnPressed();
 			break;
 		case "click":

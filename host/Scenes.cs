@@ -48,7 +48,9 @@ public static class Scenes
 		GameObject menus = Build.Go("MenuManager");
 		menus.AddComponent<MenuManager>();
 		menus.AddComponent<ButtonController>().Type = ButtonController.ButtonType.ESCAPE;	// the ESC button MenuManager hands to Escape
-		menus.AddComponent<Canvas>().worldCamera = Build.Add<Camera>("UICamera", menus);
+		Camera ui = Build.Add<Camera>("UICamera", menus);
+		ui.orthographic = true;
+		menus.AddComponent<Canvas>().worldCamera = ui;
 
 		ScreenFade fade = Build.Add<ScreenFade>("ScreenFade");
 		fade.mFadeSeconds = 0.2f;

@@ -238,19 +238,19 @@ public static class TitleScene
 		menuTutorial.board = new List<GameObject>();
 		for (int i = 1; i <= 2; i++) menuTutorial.board.Add(B.Text("MenuTutorial" + i, menuTutorial.gameObject, "メニューのせつめい " + i).gameObject);
 		menuTutorial.gameObject.SetActive(false);
-		GameObject tutorialResult = B.Text("TutorialResult", hud, "アイテムをあつめてスコアをのばそう！").gameObject;
-		tutorialResult.SetActive(false);
 
-		// The results.
+		// The results, off until the run's end turns them on; the bonus coins, which the controller finds at Start, beside them.
 		GameObject result = B.Go("Result", canvas);
 		result.AddComponent<RectTransform>();
+		GameObject tutorialResult = B.Text("TutorialResult", result, "アイテムをあつめてスコアをのばそう！").gameObject;
+		tutorialResult.SetActive(false);
 		B.Button("ResultButton", result);
 		B.Button("Sns", result);
 		B.Button("ResultMenu", result, ButtonController.ButtonType.BOOT_MENU, "Menu_Result");
 		GameObject warning = B.Text("ShareWarning", result, "つうしんできないのでシェアできません").gameObject;
 		warning.AddComponent<CountActiveTime>();
 		warning.SetActive(false);
-		RenderView render = Img("Render", result, null).gameObject.AddComponent<RenderView>();
+		RenderView render = Img("Render", share, null).gameObject.AddComponent<RenderView>();	// started at load, shown with the result objects
 		render.rendre = new RenderTexture(512, 512, 24);
 		render.renderCamera = renderCamera;
 		GameObject coinResult = B.Go("Coin", result);
@@ -262,7 +262,7 @@ public static class TitleScene
 		B.Click(list.dialog, "click Items NextItem|BackItem|BackPush");
 		list.left = B.Text("Left", list.dialog, "<").gameObject;
 		list.right = B.Text("Right", list.dialog, ">").gameObject;
-		GameObject bonus = B.Go("BonusCoin", result);
+		GameObject bonus = B.Go("BonusCoin", canvas);
 		BonusCoinCalc bonusCalc = bonus.AddComponent<BonusCoinCalc>();
 		bonusCalc.scoreText = B.Text("BonusScore", bonus);
 		bonusCalc.coinText = B.Text("BonusCoins", bonus);
@@ -338,6 +338,7 @@ public static class TitleScene
 		menu.stopButton = stop;
 		menu.warnig = warning;
 		menu.frame = frame;
+		result.SetActive(false);
 	}
 
 	// The server's version JSON (VersionCheck.androidJson): a file on this machine, written once with the shipped version.

@@ -69,6 +69,7 @@ public class HostTests : HostFixture
 	{
 		Start().Run("press Debug");
 		Assert.False(MenuManager.GetMenu<Menu>("Menu_Debug").GetParent().IsEnable());
+		Assert.Contains("not pressable", sh.Run("press Character"));
 		Assert.DoesNotContain("- [AddCoin]", sh.Run("back"));
 		Assert.Contains("- [AddCoin]", sh.Run("press Reload"));
 		sh.Run("wait 1");
@@ -82,8 +83,8 @@ public class HostTests : HostFixture
 		Engine.SetTouches(new Touch { fingerId = 0, position = new Vector2(100, 200), phase = TouchPhase.Began });
 		Engine.Step(Shell.Frame);
 		Engine.SetTouches();
-		GameObject effect = GameObject.Find("Touch(Clone)");
-		Assert.NotNull(effect);
+		float unit = MenuManager.GetInstance().GetUICamera().orthographicSize * 2 / Screen.height;	// the UI camera's world units a pixel
+		Assert.Equal(new Vector3((100 - Screen.width / 2f) * unit, (200 - Screen.height / 2f) * unit, -499), GameObject.Find("Touch(Clone)").transform.position);
 		Engine.Run(1.5f);
 		Assert.True(GameObject.Find("Touch(Clone)") == null);
 	}

@@ -101,7 +101,9 @@ public class MenuScenesTests : HostFixture
 	[Fact]
 	public void RecordShowsTheServiceScreens()
 	{
-		Start();
+		Start(("PlayCount", 1)).Run("net off");
+		Assert.Contains("sign-in failed", sh.Run("press Record"));
+		sh.Run("net on");
 		Assert.Contains("== Record", sh.Run("press Record"));
 		Assert.Contains("Social: leaderboard UI", sh.Run("press Ranking"));
 		Assert.Contains("Social: achievements UI", sh.Run("press Achievement"));

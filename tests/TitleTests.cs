@@ -55,6 +55,7 @@ public class TitleTests : HostFixture
 		string title = sh.Run("show");
 		Assert.Contains("TreasureCover <cover>", title);
 		Assert.Contains("ModeChangeCover <cover>", title);
+		Assert.Contains("not pressable", sh.Run("press Treasure"));
 		Assert.Contains("+ TutorialPage <tutorial_score1>", sh.Run("press Start"));
 		Assert.False(GameObject.Find("Player").GetComponent<GameCharacter>().GetIsActive());
 		Assert.Contains("+ TutorialPage <tutorial_score2>", sh.Run("tap"));
@@ -166,6 +167,7 @@ public class TitleTests : HostFixture
 		Run().AddItem(1002);
 		string result = sh.Run("wait 8");
 		Assert.Contains("ShareScore: 10", result);
+		Assert.Contains("+ Coins: " + (Run().GetWholeCoin() + 10), result);
 		Assert.Contains("NewRecordText: NEW RECORD!", result);
 		Assert.Contains("ItemsStar1 <star>", result);
 		Assert.Contains("Emotion <emotion_joy>", result);
@@ -210,7 +212,7 @@ public class TitleTests : HostFixture
 		Boot(false, ("tutorialNumbers", 0));
 		sh.Run("press Start");
 		for (int i = 0; i < 14; i++) sh.Run("tap");
-		sh.Run("wait 8");
+		Assert.Contains("+ TutorialResult", sh.Run("wait 8"));
 		sh.Run("wait 3");
 		sh.Run("tap");
 		Assert.Contains("\nCoin=" + (Run().GetWholeCoin() + 10) + "\n", sh.Run("prefs"));

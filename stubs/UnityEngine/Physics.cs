@@ -44,10 +44,12 @@ namespace UnityEngine
         }
     }
 
-    // A perspective camera looking along its transform's forward, over the whole Screen.
+    // A perspective (or, for a UI camera, orthographic) camera looking along its transform's forward, over the whole Screen.
     public sealed class Camera : Behaviour
     {
         public float fieldOfView { get; set; } = 60f;
+        public bool orthographic { get; set; }
+        public float orthographicSize { get; set; } = 5f;   // half the screen's height in world units
         public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
         public RenderTexture targetTexture { get; set; }
         public static Camera main
@@ -69,8 +71,8 @@ namespace UnityEngine
         }
         public Vector3 ScreenToWorldPoint(Vector3 s)
         {
-            float f = Focal;
-            return transform.position + transform.rotation * new Vector3((s.x - Screen.width * 0.5f) * s.z / f, (s.y - Screen.height * 0.5f) * s.z / f, s.z);
+            float k = orthographic ? orthographicSize * 2f / Screen.height : s.z / Focal;
+            return transform.position + transform.rotation * new Vector3((s.x - Screen.width * 0.5f) * k, (s.y - Screen.height * 0.5f) * k, s.z);
         }
         public Ray ScreenPointToRay(Vector3 s)
         {

@@ -108,7 +108,13 @@ namespace UnityEngine
         class LocalUser : ILocalUser
         {
             public bool authenticated { get; set; }
-            public void Authenticate(Action<bool> callback) { authenticated = true; Console.WriteLine("Social: signed in"); callback?.Invoke(true); }
+            // The service answers only while the network is reachable.
+            public void Authenticate(Action<bool> callback)
+            {
+                authenticated = Application.internetReachability != NetworkReachability.NotReachable;
+                Console.WriteLine(authenticated ? "Social: signed in" : "Social: sign-in failed (offline)");
+                callback?.Invoke(authenticated);
+            }
         }
         static readonly LocalUser sUser = new LocalUser();
         public static ILocalUser localUser => sUser;
