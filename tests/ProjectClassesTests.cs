@@ -39,15 +39,6 @@ public class ProjectClassesTests : IDisposable
 		return go;
 	}
 
-	static ButtonController Button(string name, GameObject parent, ButtonController.ButtonType type, string target = "")
-	{
-		ButtonController b = Go(name, parent).AddComponent<ButtonController>();
-		b.Type = type;
-		b.TargetName = target;
-		b.SetUpOnAwake = true;
-		return b;
-	}
-
 	// The lasting singletons the framework needs: sound, save data and menus.
 	static void Eternal()
 	{
@@ -113,7 +104,7 @@ public class ProjectClassesTests : IDisposable
 			GameObject dialog = Go("Dialog_Common");
 			dialog.AddComponent<UI_Dialog>().mDismissOnStart = true;
 			Go("Message", dialog).AddComponent<Text>();
-			foreach (string name in new[] { "Yes", "No", "OK" }) Button(name, dialog, ButtonController.ButtonType.NONE);
+			foreach (string name in new[] { "Yes", "No", "OK" }) Go(name, dialog).AddComponent<ButtonController>().SetUpOnAwake = true;	// Type NONE
 			return dialog;
 		});
 		Menu menu = null;

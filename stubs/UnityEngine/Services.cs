@@ -1,6 +1,5 @@
 // Stands in for Unity's WWW (real HTTP GET and file:// reads), AssetBundle/Caching, the Android Java bridge (device stand-in) and Social (sign-in/achievement service stand-in).
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
