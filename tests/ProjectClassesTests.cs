@@ -99,9 +99,9 @@ public class ProjectClassesTests : IDisposable
 	[Fact]
 	public void DialogHandsTheAnswerToItsCallerAndReleasesTheMenuUnderIt()
 	{
-		Engine.RegisterPrefab("UIs/Dialog_Common", () =>
+		foreach (string prefab in new[] { "Dialog_Common", "Dialog_Quit" }) Engine.RegisterPrefab("UIs/" + prefab, () =>
 		{
-			GameObject dialog = Go("Dialog_Common");
+			GameObject dialog = Go(prefab);
 			dialog.AddComponent<UI_Dialog>().mDismissOnStart = true;
 			Go("Message", dialog).AddComponent<Text>();
 			foreach (string name in new[] { "Yes", "No", "OK" }) Go(name, dialog).AddComponent<ButtonController>().SetUpOnAwake = true;	// Type NONE
@@ -131,5 +131,18 @@ public class ProjectClassesTests : IDisposable
 		MenuManager.BootCommonDialogOK(caller.gameObject, "Back?");
 		MenuManager.GetInstance().Escape();	// the dialog is listed twice; closed, it answers no more
 		Assert.Equal(1, caller.mCount);
+
+		// The quit dialog is never booted as a menu, yet answers once and gives the title back.
+		menu.GetComponent<Answer>().mCount = 0;
+		Assert.True(MenuManager.BootQuitDialogYesNo(menu.gameObject, "Quit?"));
+		Assert.False(menu.IsEnable());
+		MenuManager.GetInstance().Escape();	// its escape is off
+		ButtonController no = MenuManager.GetMenu<UI_Dialog>("Dialog_Quit").transform.FindChild("No").GetComponent<ButtonController>();
+		no.OnPressed();
+		no.OnPressed();
+		Engine.Step(1f / 30f);
+		Assert.Equal("No", menu.GetComponent<Answer>().mName);
+		Assert.Equal(1, menu.GetComponent<Answer>().mCount);
+		Assert.True(menu.IsEnable());
 	}
 }

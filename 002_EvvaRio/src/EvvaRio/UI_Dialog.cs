@@ -40,7 +40,8 @@ namespace EvvaRio
 		// ボタンを押下した通知を受け取る
 		public override bool OnButtonPressed(ButtonController iButton)
 		{
-			if (!IsBoot() || iButton.Type == ButtonController.ButtonType.ESCAPE && !IsEscape()) return false;
+			if (!mIsSetUp || iButton.Type == ButtonController.ButtonType.ESCAPE && !IsEscape()) return false;
+			mIsSetUp = false;
 			Terminate();
 			if (mUnder != null) mUnder.SetEnable(true);
 			if (mCallBack != null) mCallBack.SendMessage("OnButtonPressed", iButton, SendMessageOptions.DontRequireReceiver);
