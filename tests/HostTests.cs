@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -43,14 +44,25 @@ public class HostTests : HostFixture
 	[Fact]
 	public void ProgressIsThereAfterQuitAndANewStart()
 	{
-		Start(("OpenChestCount", 1)).Run("press Debug");
-		sh.Run("press AddCoin");
-		sh.Run("quit");
+		// Played under a day-first date format; the next start's format is another.
+		CultureInfo before = CultureInfo.CurrentCulture, dayFirst = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		dayFirst.DateTimeFormat.ShortDatePattern = "dd.MM.yyyy";
+		dayFirst.DateTimeFormat.DateSeparator = ".";
+		CultureInfo.CurrentCulture = dayFirst;
+		try
+		{
+			Start(("OpenChestCount", 1), ("tutorialNumbers", 4)).Run("press Debug");
+			sh.Run("press AddCoin");
+			Player.GetPlayer().SetLastTimeGift(new DateTime(2026, 12, 16, 13, 0, 0));
+			sh.Run("quit");
+		}
+		finally { CultureInfo.CurrentCulture = before; }
 		Start().Run("press Debug");
 		sh.Run("press AddCoin");
 		string saved = sh.Run("prefs");
 		Assert.Contains("Coin=2000", saved);
 		Assert.Contains("OpenChestCount=1", saved);
+		Assert.Equal(4, Player.GetPlayer().GetTutorialNumbers());
 	}
 
 	[Fact]

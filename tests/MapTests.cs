@@ -139,6 +139,13 @@ public class MapTests : MapFixture
 		Assert.NotEqual(x, At("Player").x);
 		Do("wait 4");
 		Assert.Contains("DieTypeFlowed=1\n", sh.Run("prefs"));
+
+		// A river whose speeds all lie within the criterion of the last one takes one of them still.
+		GameObject river = (GameObject)Resources.Load(Common.floorsPath + "River");
+		river.GetComponentInChildren<DriftwoodSpanw>().critetiaDifference = 2;
+		GameObject again = (GameObject)Object.Instantiate(river, new Vector3(0, 0, 40), Quaternion.identity);
+		Do("wait 0.1");
+		Assert.NotEmpty(again.GetComponentsInChildren<Driftwood>());
 	}
 
 	[Fact]
@@ -225,5 +232,17 @@ public class MapTests : MapFixture
 		FloorBlockLodaer.InstanceAsync(at.Select(p => chest).ToList(), at, GameObject.Find("Floors").transform);
 		sh.Run("wait 1");
 		foreach (ChestController c in Placed<ChestController>()) Assert.True(Field<Item>(c, "itemData").Conditions <= (int)c.transform.position.z);
+
+		// Field items too, with a skill that deletes no rarity; a chest left with no item for its length is not put out.
+		GameObject field = (GameObject)Resources.Load(Common.obstaclePath + "ItemObject");
+		at = Enumerable.Range(0, 60).Select(i => new Vector3(i % 20 - 10, 0, 2 + i / 20)).ToList();
+		FloorBlockLodaer.InstanceAsync(at.Select(p => field).ToList(), at, GameObject.Find("Floors").transform);
+		sh.Run("wait 2.5");
+		Assert.DoesNotContain(Placed<ItemObjectController>(), i => Field<Item>(i, "thisObject")?.Conditions > (int)i.transform.position.z);
+		typeof(GameCharacter).GetField("skill", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Me(), new Skill { DeleteRarity = "1" });
+		typeof(GameCharacter).GetField("isOpenSkill", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Me(), true);
+		FloorBlockLodaer.InstanceAsync(new List<GameObject> { chest }, new List<Vector3> { new Vector3(-10, 0, 10) }, GameObject.Find("Floors").transform);
+		sh.Run("wait 1");
+		Assert.DoesNotContain(Placed<ChestController>(), c => c.transform.position == new Vector3(-10, 0, 10));
 	}
 }

@@ -294,6 +294,13 @@ public class TitleTests : HostFixture
 		Assert.Contains("+ CoinText: 100", ad);
 		Assert.Null(GameObject.Find("UnityAdsButton"));
 		Assert.Contains("\nCoin=100\n", sh.Run("prefs"));
+
+		// A skipped ad pays nothing.
+		Player.GetPlayer().SetLastTimeUnityAds(DateTime.Now.AddMinutes(-3));
+		AdvertisingController.GetInstance().CheckUnityAdsTime();
+		UnityEngine.Advertisements.Advertisement.showResult = UnityEngine.Advertisements.ShowResult.Skipped;
+		Assert.Contains("Advertisement: show", sh.Run("click UnityAdsButton Push"));
+		Assert.Equal(100, Player.GetPlayer().GetCoin());
 	}
 
 	[Fact]
@@ -331,6 +338,15 @@ public class TitleTests : HostFixture
 		Assert.Null(GameObject.Find("Review"));
 		Boot(false, ("PlayCount", 5));
 		Assert.NotNull(GameObject.Find("Review"));
+
+		// "Later" a day ago at this hour: it comes again once secondPlayCount more plays are done.
+		Boot(false, ("PlayCount", 9), ("LaterPush", 1));
+		Player.GetPlayer().SetLastTimeReview(DateTime.UtcNow.AddDays(-1));
+		Player.GetPlayer().SetTemPlayCount(3);
+		GameData.GetInstance().Save();
+		Application.LoadLevel("Title");
+		sh.Run("wait 1");
+		Assert.NotNull(GameObject.Find("Review"));
 	}
 
 	[Fact]
@@ -362,5 +378,15 @@ public class TitleTests : HostFixture
 		Boot(false, ("ItemCount", 2), ("AcquisitionItem1", 102), ("AcquisitionNumer1", 1), ("CharacterID", 102));
 		Assert.Contains("Background <bg_snow>", sh.Run("show"));
 		Assert.NotNull(GameObject.Find("Snow(Clone)"));
+
+		// A stage past the last season takes the last season.
+		Item cat = Item.GetItem(102);
+		cat.StageID = 2;
+		try
+		{
+			Boot(false, ("ItemCount", 2), ("AcquisitionItem1", 102), ("AcquisitionNumer1", 1), ("CharacterID", 102));
+			Assert.NotNull(GameObject.Find("Snow(Clone)"));
+		}
+		finally { cat.StageID = 1; }
 	}
 }

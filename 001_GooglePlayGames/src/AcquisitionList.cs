@@ -104,7 +104,7 @@ public class AcquisitionList : MonoBehaviour {
                 // each new step, 75 at the default size.
                 if (thisRect.sizeDelta.x >= parent.sizeDelta.x)
                 {
-                    transform.localPosition = new Vector3 (transform.localPosition.x + cellSize.x * 1.5f / 2, transform.position.y, 0f);
+                    transform.localPosition = new Vector3 (transform.localPosition.x + cellSize.x * 1.5f / 2, transform.localPosition.y, 0f);
                 }
 
             }

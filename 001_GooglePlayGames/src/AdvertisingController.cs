@@ -69,8 +69,12 @@ public class AdvertisingController : MonoBehaviour {
         if (Advertisement.isSupported)
         {
             Advertisement.allowPrecache = true;
-            // The Android ID is always used here, even on iOS.
+            // 端末に合わせたIDを使う
+#if UNITY_IOS
+            gameID = iosID;
+#else
             gameID = androidID;
+#endif
             Debug.Log("gameID : " + gameID);
             // Initialize the Ads service:
             if (!Advertisement.isInitialized)
@@ -214,8 +218,11 @@ public class AdvertisingController : MonoBehaviour {
                     //報酬があるタイプのコールバック
                     options.resultCallback = result =>
                     {
-                        // 獲得した報酬を渡す
-                        AddCoinBonus(addCoin);
+                        // 最後まで見た時だけ獲得した報酬を渡す
+                        if (result == ShowResult.Finished)
+                        {
+                            AddCoinBonus(addCoin);
+                        }
                     };
 
                     Advertisement.Show(null, options);
@@ -223,6 +230,8 @@ public class AdvertisingController : MonoBehaviour {
                 else
                 {
                     Debug.Log("Advertisment.isReady is False.");
+                    // 再生しなかったのでタイマーを止める
+                    isTimeCount = false;
                     // ボタンを呼ばれた時にこのメソッドが呼ばれるので再生可能じゃなかったらボタンをSetActive()で非表示に
                     this.gameObject.SetActive(false);
                 }
@@ -266,13 +275,10 @@ public class AdvertisingController : MonoBehaviour {
     //あと何分で動画が再生できるか.
     static bool IsTimeElapased(DateTime lastTime, DateTime nowTime, int interaval = 0)
     {
-        // Components are subtracted field by field, not as whole dates. Across a month boundary,
-        // for example from the 31st to the 1st, Days is -30, which the nonzero day check still
-        // counts as elapsed.
-        TimeSpan dt = new TimeSpan(nowTime.Day - lastTime.Day, nowTime.Hour - lastTime.Hour, nowTime.Minute - lastTime.Minute, nowTime.Second - lastTime.Second);
+        // The whole dates are subtracted, so month and year count too.
+        TimeSpan dt = nowTime - lastTime;
 
-        // A negative hour difference, such as 23:50 to 00:10 on the next day, leaves Days nonzero,
-        // so it still counts as elapsed.
+        // A span of a day or more either way counts as elapsed.
         if (dt.Days > 0 || dt.Days < 0)
         {
             //１日以上経過.

@@ -86,10 +86,11 @@ public class BonusCoinCalc : MonoBehaviour {
         }
 
         // The object is turned off once the animation picked by bonusRate and the text animation
-        // have both stopped.
+        // have both stopped; one that is not set counts as stopped.
         if(wasPlay)
         {
-            if(!(bonusRate > 0f ? animaWallet.isPlaying : animaCoin.isPlaying) && !animaText.isPlaying)
+            Animation anima = bonusRate > 0f ? animaWallet : animaCoin;
+            if(!(anima != null && anima.isPlaying) && !(animaText != null && animaText.isPlaying))
             {
                 gameObject.SetActive (false);
             }

@@ -93,7 +93,7 @@ public class CategoryList : MonoBehaviour
                     }
                 }
                 //コレクションボタンに数表記でセットする
-                float percentage = (float)colectedCount / (float)itemCategoryInfo.Count *100.0f;
+                float percentage = itemCategoryInfo.Count == 0 ? 0.0f : (float)colectedCount / (float)itemCategoryInfo.Count *100.0f;
                 string percentageStr = string.Format("{0:0.0}", percentage)+"%";
                 //ボタンにセットしていく
                 itemCategory.SetButton(colectionCategoryName, percentageStr);

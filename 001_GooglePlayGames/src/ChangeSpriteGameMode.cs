@@ -53,10 +53,11 @@ public class ChangeSpriteGameMode : MonoBehaviour
         // 1度だけ取得する
         if (!wasCheacked)
         {
-            // A mode change between Start and the first Update is checked once. The sprite is
-            // picked from the mode saved in Start.
+            // A mode change between Start and the first Update is checked once, and the sprite
+            // follows the new mode.
             if (sprite != null && gameMode != Player.GetPlayer ().GetGameMode ())
             {
+                gameMode = Player.GetPlayer ().GetGameMode ();
                 sprite.sprite = (gameMode == Common.gameModeStanderd) ? standrad : classic;
             }
             wasCheacked = true;

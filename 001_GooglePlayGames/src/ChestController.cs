@@ -32,6 +32,8 @@ public class ChestController : MonoBehaviour
     private bool canSetDate = false;
     private GameCharacter character;
     private List<GameObject> chest;
+    // 同じフレームに置かれた宝箱でも別々に抽選する
+    private static System.Random sharedRandom = new System.Random();
 
     /// <summary>
     /// アイテム、宝箱の初期化を行います
@@ -75,7 +77,7 @@ public class ChestController : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        System.Random rnd = new System.Random();
+        System.Random rnd = sharedRandom;
 
         int n = itemList.Count;
         int seasonNumber = SeasonController.GetSeasonController().GetSeasonNumber();
@@ -148,11 +150,16 @@ public class ChestController : MonoBehaviour
                 itemList = ItemSelection(itemList, length);
             }
 
-            System.Random random = new System.Random();
+            // 道の長さで出せるアイテムが無ければ宝箱は出さない
+            if (!itemList.Exists(item => length >= item.Conditions))
+            {
+                Destroy(gameObject);
+                return;
+            }
+            System.Random random = sharedRandom;
             int itemListID = random.Next(itemList.Count);
             Debug.Log(itemData);
-            // The loop redraws until an item's Conditions is at most the road length; if no item
-            // qualifies, it never ends.
+            // The loop redraws until an item's Conditions is at most the road length.
             while (length < itemList[itemListID].Conditions)
             {
                 itemListID = random.Next(itemList.Count);

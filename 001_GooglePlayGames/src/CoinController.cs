@@ -15,6 +15,8 @@ public class CoinController : MonoBehaviour
   public int goldRange = 10;
   private int coinPrice;
   private const int MAX_PERCENT = 100;
+  // 同じフレームに置かれたコインでも別々に抽選する
+  private static System.Random sharedRandom = new System.Random();
 
   /// <summary>
   /// コインの初期化を行います
@@ -36,7 +38,7 @@ public class CoinController : MonoBehaviour
         seedIsIncidence.Add(false);
       }
     }
-    System.Random rnd = new System.Random();
+    System.Random rnd = sharedRandom;
 
     int n = MAX_PERCENT;
     while (n > 1)
@@ -47,7 +49,7 @@ public class CoinController : MonoBehaviour
       seedIsIncidence[k] = seedIsIncidence[n];
       seedIsIncidence[n] = value;
     }
-    System.Random random = new System.Random();
+    System.Random random = sharedRandom;
     int res = random.Next(MAX_PERCENT);
     if (!seedIsIncidence[res])
     {

@@ -55,8 +55,9 @@ public class DriftwoodSpanw : MonoBehaviour
             woodData[n] = tmp;
         }
         //データからランダムで取ってきた値が前のデータと近い数値なら
-        //次のデータを用意
-        while (System.Math.Abs(woodData[index].Speed - EvvaRio.Player.GetPlayer().GetBeforeSpeed()) < critetiaDifference)
+        //次のデータを用意（一巡しても無ければ最初のデータのまま）
+        int tries = 0;
+        while (tries++ < woodData.Count && System.Math.Abs(woodData[index].Speed - EvvaRio.Player.GetPlayer().GetBeforeSpeed()) < critetiaDifference)
         {
             index++;
             if(index == woodData.Count)

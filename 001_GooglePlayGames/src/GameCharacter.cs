@@ -188,11 +188,12 @@ public class GameCharacter : CharacterBase {
 					anima.SetBool (jumpKey, false);
 					//足場に着地時に左右どちらかに寄るように調整
 					float difPos = Math.Abs(thisTransform.position.x % Common.spaceSize);
+					float side = Math.Sign(thisTransform.position.x);	//	負の位置では寄せる向きが逆
 					if (contactCounter <= 0) {
 						if (difPos >= Common.spaceSize / 2) {
-							thisTransform.position += new Vector3 (Common.spaceSize - difPos, 0.0f, 0.0f);
+							thisTransform.position += new Vector3 ((Common.spaceSize - difPos) * side, 0.0f, 0.0f);
 						} else if (0 < difPos && difPos < Common.spaceSize / 2) {
-							thisTransform.position -= new Vector3 (difPos, 0.0f, 0.0f);
+							thisTransform.position -= new Vector3 (difPos * side, 0.0f, 0.0f);
 						}
 					}
 				}
@@ -535,7 +536,7 @@ public class GameCharacter : CharacterBase {
 		GameObject effect = Instantiate (addCoinCount);
 		effect.transform.SetParent(transform, false);
 		effect.transform.position = transform.position;
-		effect.GetComponent<CoinCountEffect> ().SetRotaion(new Vector3 (0, transform.rotation.y, 0));
+		effect.GetComponent<CoinCountEffect> ().SetRotaion(new Vector3 (0, transform.eulerAngles.y, 0));
 		effect.GetComponent<CoinCountEffect> ().SetNumber(coins);
 		if (coinNumber == null) {
 			coinNumber = GameObject.Find ("CoinText").GetComponent<CoinNumberController> ();

@@ -341,9 +341,9 @@ public class GameContoroller : MonoBehaviour {
 
 		float value = coin * rate;
 
-		// Only coins worth 2 or more are added to the totals, yet the scaled value is returned in
-		// every case. In treasure mode the raw coin count also adds to score.
-		if (coin >= 2) {
+		// A coin worth 1 or more is added to the totals, and the scaled value is returned. In
+		// treasure mode the raw coin count also adds to score.
+		if (coin >= 1) {
 			acquisitionCoin += (int)value;											//加算
 			wholeCoin += (int)value;												//加算
 			if (Player.GetPlayer ().GetIsGameModeTreasure ()) score += coin;	//宝箱アイテム化

@@ -86,10 +86,10 @@ public class GiftController : MonoBehaviour {
 		System.DateTime now = System.DateTime.Now;	//今の時刻
 		System.TimeSpan span = now - lastTime;	//最新ギフト取得時刻との差
 		// Any span of a day or more, or a negative span such as a clock set back, counts as
-		// elapsed; under a day, any full hour also counts.
+		// elapsed; under a day, the hours count toward the interval.
 		if (span.Days > 0 || span.Days < 0) { //一日過ぎているか、ギフト取得前ならば
 			return true;
-		} else if (span.Hours > 0) {		//時間が一つ以上離れていたら
+		} else if (span.TotalMinutes >= interaval) {		//時間と分で一定以上離れていたら
 			return true;
 		} else if (span.Minutes >= interaval) {	//分が一定以上離れていたら
 			return true;
@@ -100,6 +100,8 @@ public class GiftController : MonoBehaviour {
 
 	//ギフト受け取れるかチェック
 	public void CheackGift(){
+		// 開けた後の片付けが終わるまではそのままにする
+		if (!canGetGift) return;
 		// Hidden if the interval has not passed or nothing has been played yet; otherwise the link
 		// is hidden while the gift shows.
 		if (!IsTimeElapased (Player.GetPlayer ().GetLastTimeGift (), intervalMinute) || Player.GetPlayer ().GetPlayCount () == 0) {

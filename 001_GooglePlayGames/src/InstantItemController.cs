@@ -7,13 +7,14 @@ using System.Collections.Generic;
 public class InstantItemController : MonoBehaviour {
 
 	private InstantItem data = new InstantItem();			//効果のデータ
+	private static System.Random sharedRandom = new System.Random();	//同じフレームに置かれても別々に選ぶ
 
 	// Use this for initialization
 	void Start () {
 		List<InstantItem> items = InstantItem.GetInstantItemList();	//一時効果のリスト
 
 		//シャッフル
-		System.Random rng = new System.Random();
+		System.Random rng = sharedRandom;
 		int n = items.Count;
 		int seasonNumber = SeasonController.GetSeasonController ().GetSeasonNumber ();
 		// Fisher-Yates shuffle; afterwards n is 1, or stays 0 for an empty list, in which case the
@@ -26,8 +27,8 @@ public class InstantItemController : MonoBehaviour {
 		items[n] = value;
 		}
 
-		// With n at 1 this picks index 0 or 1 from the shuffled list.
-		data = items [rng.Next (n + 1)];	//効果を何かしらランダムで選ぶ
+		// Picks any index of the shuffled list.
+		data = items [rng.Next (items.Count)];	//効果を何かしらランダムで選ぶ
 	}
 
 	void OnTriggerEnter(Collider collider){

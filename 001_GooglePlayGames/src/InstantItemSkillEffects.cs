@@ -161,9 +161,11 @@ public class InstantItemSkillEffects : MonoBehaviour
 	{
 		Effects effect = SelectEffect (num);
 
-		// Checks baseEffects but spawns breakEffects; the earlier skill effect object is
-		// overwritten, not destroyed.
-		if (effect.baseEffects != null) {
+		// The earlier skill effect object is destroyed and the break effect takes its place.
+		if (effect.breakEffects != null) {
+			if (skillEffect.effect != null) {
+				Destroy (skillEffect.effect);
+			}
 			skillEffect.effect = (GameObject)Instantiate (effect.breakEffects);
 			skillEffect.effect.transform.SetParent (transform);
 			skillEffect.effect.transform.position = transform.position;

@@ -19,6 +19,7 @@ public class ItemObjectController : MonoBehaviour
 	private Item thisObject;		//	生成したアイテム
 	private int length;
 	private bool canSetData;
+	private static System.Random sharedRandom = new System.Random ();	//	同じフレームに置かれても別々に抽選する
 	
 	void Start ()
 	{
@@ -53,7 +54,7 @@ public class ItemObjectController : MonoBehaviour
 		}
 
 		// Fisher-Yates shuffle over the weighted table.
-		System.Random random = new System.Random ();	//	抽選表をシャッフル
+		System.Random random = sharedRandom;	//	抽選表をシャッフル
 		int n = itemList.Count;
 		while (n > 1) {
 			n--;
@@ -75,7 +76,7 @@ public class ItemObjectController : MonoBehaviour
 				itemList = ItemSelection (itemList, length);
 			}
 			
-			System.Random random = new System.Random ();	//	抽選方法を先に設定
+			System.Random random = sharedRandom;	//	抽選方法を先に設定
 			int num = random.Next (itemList.Count);	//	ランダムに一つのアイテムを拾う
 			num = random.Next (itemList.Count);	//	ランダムに一つのアイテムを拾う
 
@@ -135,10 +136,13 @@ public class ItemObjectController : MonoBehaviour
 		foreach (Item item in itemList) {
 			char c;
 			string DeleteItemRarity = gameChar.GetSkill ().DeleteRarity;
+			// An item is dropped if its Conditions exceed length or its rarity is listed.
+			if (length < item.Conditions) {
+				delete.Add (item);
+				continue;
+			}
 			for (int i = 0; i < DeleteItemRarity.Length; i++) {
 				c = DeleteItemRarity [i];
-				// An item is dropped if its rarity is listed or its Conditions exceed length; the
-				// length check only runs when DeleteRarity is non-empty.
 				if (int.Parse (c.ToString ()) == item.Rarity || length < item.Conditions) {
 					delete.Add (item);
 					break;

@@ -33,6 +33,9 @@ public class RenderView : MonoBehaviour {
     public void UpLoadPNG()
     {
         Texture2D tex = RenderTexToTexture2D ();
+        // カメラが画面に描けるように戻す
+        renderCamera.targetTexture = null;
+        RenderTexture.active = null;
 
         byte[] png = tex.EncodeToPNG ();
 

@@ -44,7 +44,7 @@ public class ReviewsInduction : MonoBehaviour {
             else if (secondPlayCount <= EvvaRio.Player.GetPlayer().GetTemPlayCount() && EvvaRio.Player.GetPlayer().GetCountLaterPush() > 0)
             {
                 // 指定時間後なら表示
-                if (Mathf.Abs(EvvaRio.Player.GetPlayer().GetLastTimeReview().Hour - System.DateTime.UtcNow.Hour) >= waitHore)
+                if ((System.DateTime.UtcNow - EvvaRio.Player.GetPlayer().GetLastTimeReview()).TotalHours >= waitHore)
                 {
                     // 2回目以降の懇願を表示
                     Debug.Log("The second and subsequent notification");

@@ -62,7 +62,7 @@ public class SeasonController : MonoBehaviour
     void Start()
     {
         myself = this;
-        seasonNumber = Item.GetItem(Player.GetPlayer().GetCharacterID()).StageID;
+        seasonNumber = System.Math.Min(Item.GetItem(Player.GetPlayer().GetCharacterID()).StageID, (int)SeasonNumberEnum.eNum - 1);
         if (isFixing)
         {
             seasonNumber = (int)seasonEnum;
@@ -81,7 +81,7 @@ public class SeasonController : MonoBehaviour
             // 現在のシーンを変更する
             nowScene = Application.loadedLevelName;
 
-            seasonNumber = Item.GetItem (Player.GetPlayer ().GetCharacterID ()).StageID;
+            seasonNumber = System.Math.Min (Item.GetItem (Player.GetPlayer ().GetCharacterID ()).StageID, (int)SeasonNumberEnum.eNum - 1);
             if (isFixing)
             {
                 seasonNumber = (int)seasonEnum;
@@ -115,7 +115,7 @@ public class SeasonController : MonoBehaviour
     {
         if (myself == null)
         {
-            myself = new SeasonController ();
+            myself = (SeasonController)FindObjectOfType (typeof (SeasonController));
         }
         return myself;
     }
@@ -126,7 +126,7 @@ public class SeasonController : MonoBehaviour
         // 配列外参照対策
         if(seasonNum >= (int)SeasonNumberEnum.eNum)
         {
-            seasonNum = (int)SeasonNumberEnum.eNum;
+            seasonNum = (int)SeasonNumberEnum.eNum - 1;
         }
 
         if (mapMaterial != null)

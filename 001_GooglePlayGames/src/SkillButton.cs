@@ -94,9 +94,8 @@ public class SkillButton : MonoBehaviour
         //ボタンに表示する文字情報入手
         skillName = gameObject.GetComponentInChildren<Text>();
         skillName.text = isOpen ? skill.Name : notOpenSkillName;
-        // The price is colored by whether the player can currently afford it. This uses priceText
-        // before its null check below.
-        priceText.color = EvvaRio.Player.GetPlayer().GetCoin() >= skill.OpenCoin ? canOpenCoinColor : canNotOpenCoinColor;
+        // The price is colored by whether the player can currently afford it.
+        if (priceText != null) priceText.color = EvvaRio.Player.GetPlayer().GetCoin() >= skill.OpenCoin ? canOpenCoinColor : canNotOpenCoinColor;
 
         //表示に関わる情報を初期化
         if (windowSkillName != null)

@@ -92,13 +92,12 @@ public class TutorialController : MonoBehaviour
 				/* チュートリアル番号が宝探し完了まで満たない場合 */
 				if (EvvaRio.Player.GetPlayer ().GetTutorialNumbers () < 3) {
 					GameObject.Find ("Player").GetComponent<GameCharacter> ().SetIsActive (true);	//	プレイヤー起動
+					/* チュートリアルが進行していた場合 */
+					EvvaRio.Player.GetPlayer ().SetTutorialNumbers (EvvaRio.Player.GetPlayer ().GetTutorialNumbers () + 1);
 				} else {
 					EvvaRio.Player.GetPlayer ().SetTutorialNumbers (EvvaRio.Player.GetPlayer ().GetTutorialNumbers () + 1);
 					GameData.GetInstance ().Save ();
 				}
-				
-				/* チュートリアルが進行していた場合 */
-				EvvaRio.Player.GetPlayer ().SetTutorialNumbers (EvvaRio.Player.GetPlayer ().GetTutorialNumbers () + 1);
 			}
 		}
 	}

@@ -4,14 +4,16 @@ using UnityEngine.UI;
 public class ViewScreenshot : MonoBehaviour {
 
 	/// <summary>
-	/// Reads the single file saved under screenshotName by RenderView and ScreenShot. The WWW
-	/// request is not awaited.
+	/// Reads the single file saved under screenshotName by RenderView and ScreenShot, once the
+	/// WWW request is done.
 	/// </summary>
 	public void SetScrrenshot()
     {
         Debug.Log ("ANDROID");
         string path = "file://" + Application.persistentDataPath + "/" + Common.screenshotName;
         WWW www = new WWW (path);
+        // 読み込みが終わるまで待つ
+        while (!www.isDone) { }
 
         Sprite screenshot = Sprite.Create (www.texture, new Rect (0, 0, www.texture.width, www.texture.height), Vector2.zero);
 
@@ -26,6 +28,8 @@ public class ViewScreenshot : MonoBehaviour {
         Debug.Log ("ANDROID");
         string path = "file://" + Application.persistentDataPath + "/" + (num.ToString()) + Common.screenshotName;
         WWW www = new WWW (path);
+        // 読み込みが終わるまで待つ
+        while (!www.isDone) { }
 
         Sprite screenshot = Sprite.Create (www.texture, new Rect (0, 0, www.texture.width, www.texture.height), Vector2.zero);
 

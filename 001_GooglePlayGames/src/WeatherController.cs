@@ -13,7 +13,7 @@ public class WeatherController : MonoBehaviour {
     {
         if (!mySelf)
         {
-            mySelf = new WeatherController ();
+            mySelf = new GameObject ("Weather").AddComponent<WeatherController> ();
         }
         return mySelf;
     }

@@ -53,13 +53,12 @@ public class FelloPush : MonoBehaviour {
     /// </summary>
     void OnDestroy() {
 
-        // SetLocalPush still runs after dispose. Every schedule or cancel call after that goes to
-        // a disposed bridge object.
+        // The notifications are scheduled before the bridge is disposed.
+        SetLocalPush();
+
         if (felloBridge != null) {
             felloBridge.Call("dispose");
         }
-
-        SetLocalPush();
 
     }
     
@@ -224,7 +223,8 @@ public class FelloPush : MonoBehaviour {
 
         Messages messages = JsonMapper.ToObject<Messages>(result);
 
-        // This throws if the JSON has no messages object, because messages would be null.
+        // No stored messages give an empty list.
+        if (messages == null) return new System.Collections.Generic.List<Message>();
         return messages.messages;
     }
 

@@ -72,7 +72,7 @@ public class GoogleAnalytics
 			+ "&cd=" + iTitle
 			+ "&qt=2500"
 			// キャッシュ抑止用の値
-			+ "&z=185"
+			+ "&z=" + System.DateTime.Now.Ticks
 			;
 		// Sends the hit as a GET when constructed; the response is never read.
 		WWW lPost = new WWW(lURL);

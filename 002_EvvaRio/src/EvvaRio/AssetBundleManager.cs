@@ -147,10 +147,12 @@ namespace EvvaRio
                 if (mAssetBundleMap[aKey] != null)
                 {
                     // Unload(false) frees the bundle data but keeps the objects already loaded
-                    // from it. The entries stay in the map.
+                    // from it.
                     mAssetBundleMap[aKey].Unload(false);
                 }
             }
+            // 解放したバンドルはロード済みとしない
+            mAssetBundleMap.Clear();
             Resources.UnloadUnusedAssets();
         }
 

@@ -71,11 +71,11 @@ namespace EvvaRio
         public void SetBlind(bool iIsFadeIn, bool iIsHalf)
         {
             // Fading in raises the alpha toward the target, and fading out lowers it toward 0. The
-            // target is 0.5 when iIsHalf is true.
+            // fade-in target is 0.5 when iIsHalf is true.
             mIsFading     = true;
 
             mDirection    = iIsFadeIn ? 1f : -1f;
-            mTargetAlpha  = iIsHalf ? HALF_ALPHA : MAX_ALPHA;
+            mTargetAlpha  = iIsHalf && iIsFadeIn ? HALF_ALPHA : MAX_ALPHA;
 
             // The object is shown here and hidden again only when a fade out reaches alpha 0.
             gameObject.SetActive(true);

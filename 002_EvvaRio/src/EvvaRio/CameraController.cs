@@ -120,11 +120,17 @@ namespace EvvaRio
             }
 
             mIsMoving       = true;
+            // A rotation that is running goes on from where it is now, on the restarted timer.
+            mSourceAngle    = transform.rotation;
             mCurrentTime    = 0.0f;
             mTargetPos      = iTarget;
             mSourcePos      = transform.position;
-            mCaller         = iCaller;
-            mMessage        = iMessage;
+            // A running rotation's callback is kept unless this move brings its own.
+            if (iCaller != null)
+            {
+                mCaller     = iCaller;
+                mMessage    = iMessage;
+            }
         }
 
         /// <summary>
@@ -146,13 +152,18 @@ namespace EvvaRio
             }
 
             mIsRotation     = true;
-            // Moving and rotating share mCurrentTime, mCaller and mMessage. Starting one while the
-            // other runs restarts the shared timer and replaces the callback.
+            // Moving and rotating share mCurrentTime, mCaller and mMessage. A move that is running
+            // goes on from where it is now on the restarted timer, and keeps its callback unless
+            // this rotation brings its own.
+            mSourcePos      = transform.position;
             mCurrentTime    = 0.0f;
             mTargetAngle    = iTarget;
             mSourceAngle    = transform.rotation;
-            mCaller         = iCaller;
-            mMessage        = iMessage;
+            if (iCaller != null)
+            {
+                mCaller     = iCaller;
+                mMessage    = iMessage;
+            }
         }
 
         /// <summary>

@@ -240,9 +240,9 @@ namespace EvvaRio
 			String lNowStr = GetString(KEY_LASTTIME_GIFT, String.Empty);
 			if (!lNowStr.Equals(String.Empty))
 			{
-				// Parses with the current culture, matching the DateTime.ToString used in
-				// PlayerDataSave; a culture change between save and load can make this throw.
-				DateTime lNow = DateTime.Parse(lNowStr);
+				// Parses with the invariant culture, matching the DateTime.ToString used in
+				// PlayerDataSave, so a culture change between save and load does not matter.
+				DateTime lNow = DateTime.Parse(lNowStr, System.Globalization.CultureInfo.InvariantCulture);
 				Player.GetPlayer()
 					.SetLastTimeGift(lNow);
 			}
@@ -263,7 +263,7 @@ namespace EvvaRio
 			String lNowReviewStr = GetString(KEY_LASTTIME_REVIEW, String.Empty);
 			if (!lNowReviewStr.Equals(String.Empty))
 			{
-				DateTime lNowReview = DateTime.Parse(lNowReviewStr);
+				DateTime lNowReview = DateTime.Parse(lNowReviewStr, System.Globalization.CultureInfo.InvariantCulture);
 				Player.GetPlayer()
 					.SetLastTimeReview(lNowReview);
 			}
@@ -384,7 +384,7 @@ namespace EvvaRio
 
 			SetBool(KEY_CAN_PUSH, Player.GetPlayer().GetCanPushNotification());
 
-			String lTime = Player.GetPlayer().GetLastTimeGift().ToString();
+			String lTime = Player.GetPlayer().GetLastTimeGift().ToString(System.Globalization.CultureInfo.InvariantCulture);
 			SetString(KEY_LASTTIME_GIFT, lTime);
 
 			SetInt(KEY_LASTOPEN, Player.GetPlayer().GetLastOpenCharacter());
@@ -396,7 +396,7 @@ namespace EvvaRio
 
 			SetInt(KEY_LATERPUSH, Player.GetPlayer().GetCountLaterPush());
 
-			String lReview = Player.GetPlayer().GetLastTimeReview().ToString();
+			String lReview = Player.GetPlayer().GetLastTimeReview().ToString(System.Globalization.CultureInfo.InvariantCulture);
 			SetString(KEY_LASTTIME_REVIEW, lReview);
 
 			SetInt(KEY_PROGRESSCOUNT, Player.GetPlayer().GetGooglePlayProgress().Count);

@@ -120,6 +120,7 @@ namespace EvvaRio
             // The outgoing menu is saved before the lookup. If the lookup fails, sCurrentMenu ends
             // up null while sPreviousMenu keeps the old menu. When no menu was current,
             // sPreviousMenu keeps whatever it held before.
+            Menu aPreviousMenu = sPreviousMenu;
             if ( sCurrentMenu != null )
             {
                 sPreviousMenu = sCurrentMenu;
@@ -137,8 +138,10 @@ namespace EvvaRio
             if ( sCurrentMenu.Equals( sPreviousMenu ) )
             {
                 // Reached when iMenuName names the menu that was current before this call. GetMenu
-                // hands back the stored instance for a known name, so Equals matches it.
+                // hands back the stored instance for a known name, so Equals matches it. The menu
+                // before it stays the previous one.
                 GameDebug.Log( "Ignore booting" );
+                sPreviousMenu = aPreviousMenu;
                 return false;
             }
             
@@ -156,6 +159,7 @@ namespace EvvaRio
         {
             // A menu must be current before this call. It becomes the parent that BootChild
             // receives.
+            Menu aPreviousMenu = sPreviousMenu;
             if ( sCurrentMenu != null ) {
                 sPreviousMenu = sCurrentMenu;
             }
@@ -181,6 +185,7 @@ namespace EvvaRio
             if ( sCurrentMenu.Equals( sPreviousMenu ) )
             {
                 Debug.Log( "Ignore booting itself as a child" );
+                sPreviousMenu = aPreviousMenu;
                 return false;
             }
             
@@ -306,8 +311,8 @@ namespace EvvaRio
         {
             // 現在のメニューを起動しないようにする.
             if ( sCurrentMenu != null ) {
-                // Disabled so that Escape skips this menu while the dialog is up. Nothing in this
-                // method enables it again.
+                // Disabled so that Escape skips this menu while the dialog is up. Only a missing
+                // dialog enables it again here.
                 sCurrentMenu.SetEnable( false );
             }
 
@@ -315,6 +320,10 @@ namespace EvvaRio
             UI_Dialog dialog = GetMenu<UI_Dialog>( MenuManager.GetInstance().DIALOG_COMMON_NAME, true );
             // The dialog is created on first use and taken from sMenuList on later calls.
             if ( dialog == null ) {
+                // 起動できないので現在のメニューを戻す.
+                if ( sCurrentMenu != null ) {
+                    sCurrentMenu.SetEnable( true );
+                }
                 return false;
             }
 
@@ -370,6 +379,10 @@ namespace EvvaRio
             // 取得.
             UI_Dialog dialog = GetMenu<UI_Dialog>( MenuManager.GetInstance().DIALOG_PURCHASE_NAME, true );
             if ( dialog == null ) {
+                // 起動できないので現在のメニューを戻す.
+                if ( sCurrentMenu != null ) {
+                    sCurrentMenu.SetEnable( true );
+                }
                 return false;
             }
 
@@ -433,6 +446,10 @@ namespace EvvaRio
             // 取得.
             UI_Dialog dialog = GetMenu<UI_Dialog>( MenuManager.GetInstance().DIALOG_QUIT_NAME, true );
             if ( dialog == null ) {
+                // 起動できないので現在のメニューを戻す.
+                if ( sCurrentMenu != null ) {
+                    sCurrentMenu.SetEnable( true );
+                }
                 return false;
             }
 
