@@ -89,9 +89,7 @@ public class GiftController : MonoBehaviour {
 		// elapsed; under a day, the hours count toward the interval.
 		if (span.Days > 0 || span.Days < 0) { //一日過ぎているか、ギフト取得前ならば
 			return true;
-		} else if (span.TotalMinutes >= interaval) {		//時間と分で一定以上離れていたら
-			return true;
-		} else if (span.Minutes >= interaval) {	//分が一定以上離れていたら
+		} else if (span.TotalMinutes >= interaval) {	//分が一定以上離れていたら
 			return true;
 		}
 

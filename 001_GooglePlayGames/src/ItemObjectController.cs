@@ -143,7 +143,7 @@ public class ItemObjectController : MonoBehaviour
 			}
 			for (int i = 0; i < DeleteItemRarity.Length; i++) {
 				c = DeleteItemRarity [i];
-				if (int.Parse (c.ToString ()) == item.Rarity || length < item.Conditions) {
+				if (int.Parse (c.ToString ()) == item.Rarity) {
 					delete.Add (item);
 					break;
 				}
