@@ -639,11 +639,9 @@ namespace EvvaRio
             // The int cast truncates, so fractional pixels are dropped.
             int width  = (int)( Screen.width  * ratio );
             int height = (int)( Screen.height * ratio );
-            Screen.SetResolution( (int)width, (int)height, true, 15 );
+            Screen.SetResolution( width, height, true, 15 );
 
             // スケールを設定.
-            MenuManager menuManager = MenuManager.GetInstance();
-            RectTransform rect = menuManager.GetComponent<RectTransform>();
             // Example: 540x960 against 640x1136 gives a scale of about 0.844 by 0.845.
             sScale.x = width  / BASE_SCREEN_SIZE.x;
             sScale.y = height / BASE_SCREEN_SIZE.y;
