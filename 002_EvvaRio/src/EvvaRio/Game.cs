@@ -119,7 +119,7 @@ namespace EvvaRio
 		{
 			if(iMaxValue == 0)
 				return 0.0f;
-			return (float)iValue / (float)iMaxValue;
+			return (float)iValue / iMaxValue;
 		}
 
 		public static float GetRate(int iValue, float iMaxValue)
