@@ -140,11 +140,11 @@ namespace EvvaRio
                     if ( mCallObject != null && mMessage != null ) {
                         // The fields are cleared before SendMessage so the receiver can start
                         // another fade with its own callback without it being wiped afterwards.
-                        GameObject tmp = mCallObject;
+                        GameObject caller = mCallObject;
                         string     msg = mMessage;
                         mCallObject    = null;
                         mMessage       = null;
-                        tmp.SendMessage( msg );
+                        caller.SendMessage( msg );
                     }
                 }
                 
