@@ -118,20 +118,20 @@ public class EL_InputManager : EL_Singleton<EL_InputManager>
         }
 
         //各TouchStateの更新処理
-        int[] aFinishedStateIndexs = new int[TOUCH_MAX];
-        int   aStateValue          = 0;
+        int[] aFinishedFingerIDs   = new int[TOUCH_MAX];
+        int   aFinishedCount       = 0;
         foreach (TouchState aState in mTouchStateMap.Values)
         {
             if (aState.FinishUpdate() == false)
             {
-                aFinishedStateIndexs[aStateValue] = aState.GetFingerID();
-                aStateValue++;
+                aFinishedFingerIDs[aFinishedCount] = aState.GetFingerID();
+                aFinishedCount++;
             }
         }
 
-        for(int i = 0; i < aStateValue; ++i)
+        for(int i = 0; i < aFinishedCount; ++i)
         {
-            mTouchStateMap.Remove(aFinishedStateIndexs[i]);
+            mTouchStateMap.Remove(aFinishedFingerIDs[i]);
         }
     }
 
@@ -286,11 +286,11 @@ public class EL_InputManager : EL_Singleton<EL_InputManager>
                 {
                     mIsTouch = false;
 
-                    int aIsFingerID = mTouch.FingerID;
+                    int aFingerID = mTouch.FingerID;
                     mTouch = Touch.DEFAULT;
                     // The finger ID is kept after release so that Update can still remove the map
                     // entry by its ID.
-                    mTouch.FingerID = aIsFingerID;
+                    mTouch.FingerID = aFingerID;
                 }
                 else
                 {
