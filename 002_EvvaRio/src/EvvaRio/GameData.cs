@@ -125,8 +125,8 @@ namespace EvvaRio
 			// A saved version differing from the running one currently triggers nothing; the saved
 			// value is only rewritten on the next Save.
 			String lVersion = Game.GetVersion();
-			String lCurrentVersion = GetString(KEY_VERSION, lVersion);
-			if(lVersion != lCurrentVersion)
+			String lSavedVersion = GetString(KEY_VERSION, lVersion);
+			if(lVersion != lSavedVersion)
 			{
 			}
 			// 初回起動判定
@@ -237,14 +237,14 @@ namespace EvvaRio
 
 			// An empty string means no gift time was ever saved, and the player's value is left
 			// untouched.
-			String lNowStr = GetString(KEY_LASTTIME_GIFT, String.Empty);
-			if (!lNowStr.Equals(String.Empty))
+			String lLastTimeGiftStr = GetString(KEY_LASTTIME_GIFT, String.Empty);
+			if (!lLastTimeGiftStr.Equals(String.Empty))
 			{
 				// Parses with the invariant culture, matching the DateTime.ToString used in
 				// PlayerDataSave, so a culture change between save and load does not matter.
-				DateTime lNow = DateTime.Parse(lNowStr, System.Globalization.CultureInfo.InvariantCulture);
+				DateTime lLastTimeGift = DateTime.Parse(lLastTimeGiftStr, System.Globalization.CultureInfo.InvariantCulture);
 				Player.GetPlayer()
-					.SetLastTimeGift(lNow);
+					.SetLastTimeGift(lLastTimeGift);
 			}
 
 			Player.GetPlayer()
@@ -260,12 +260,12 @@ namespace EvvaRio
 			Player.GetPlayer()
 				.SetCountLaterPush(GetInt(KEY_LATERPUSH, 0));
 
-			String lNowReviewStr = GetString(KEY_LASTTIME_REVIEW, String.Empty);
-			if (!lNowReviewStr.Equals(String.Empty))
+			String lLastTimeReviewStr = GetString(KEY_LASTTIME_REVIEW, String.Empty);
+			if (!lLastTimeReviewStr.Equals(String.Empty))
 			{
-				DateTime lNowReview = DateTime.Parse(lNowReviewStr, System.Globalization.CultureInfo.InvariantCulture);
+				DateTime lLastTimeReview = DateTime.Parse(lLastTimeReviewStr, System.Globalization.CultureInfo.InvariantCulture);
 				Player.GetPlayer()
-					.SetLastTimeReview(lNowReview);
+					.SetLastTimeReview(lLastTimeReview);
 			}
 
 			// Each list count is read once before the loop, unlike the loops above which re-read
