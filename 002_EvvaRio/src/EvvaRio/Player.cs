@@ -337,11 +337,11 @@ namespace EvvaRio
         {
             // Counts above 99 are capped in the caller's list before it is stored. For example,
             // [5, 120] becomes [5, 99]. A null list throws here.
-            for( int num = 0 ; num < number.Count ; num++ )
+            for( int i = 0 ; i < number.Count ; i++ )
             {
-                if( number[num] > 99 )
+                if( number[i] > 99 )
                 {
-                    number[num] = 99;
+                    number[i] = 99;
                 }
             }
             acquisitionNumber = number;
@@ -650,9 +650,9 @@ namespace EvvaRio
         /// <summary>
         /// プレイヤーの音を鳴らすか、鳴らさないをセットする関数 (true=鳴らす false=鳴らさない)
         /// </summary>
-        public void SetIsSoundPlay( bool isFlag )
+        public void SetIsSoundPlay( bool isPlay )
         {
-            isSoundPlay = isFlag;
+            isSoundPlay = isPlay;
         }
 
         //プレイヤーの音量の大きさを取得
@@ -888,9 +888,9 @@ namespace EvvaRio
         /// <summary>
         //前にゲームした川の速度
         /// </summary>     
-        public void SetBeforeSpeed(  float id )
+        public void SetBeforeSpeed(  float speed )
         {
-            beforeRiverSpeed = id;
+            beforeRiverSpeed = speed;
         }
         //---------------------------------//
         
@@ -1299,9 +1299,9 @@ namespace EvvaRio
         /// <summary>
         //スキルを解放するチュートリアルの終了情報セット
         /// </summary>
-        public void SetEndSkillOpenTutorial( bool flag )
+        public void SetEndSkillOpenTutorial( bool isEnd )
         {
-            endSkillOpenTutrial = flag;
+            endSkillOpenTutrial = isEnd;
         }
         
         
