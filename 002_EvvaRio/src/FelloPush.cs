@@ -345,11 +345,11 @@ public class FelloPush : MonoBehaviour {
     /// </summary>
     void SetLocalPush()
     {
-        DateTime afterOneHour_void = DateTime.UtcNow;
-        DateTime afterSixHour_void = DateTime.UtcNow;
-        DateTime afterOneDay_void = DateTime.UtcNow;
-        DateTime afterOneDay_void2 = DateTime.UtcNow;
-        DateTime afterOneDay_void3 = DateTime.UtcNow;
+        DateTime giftDate = DateTime.UtcNow;
+        DateTime gift2Date = DateTime.UtcNow;
+        DateTime pushDate_01 = DateTime.UtcNow;
+        DateTime pushDate_02 = DateTime.UtcNow;
+        DateTime pushDate_03 = DateTime.UtcNow;
 
         if (EvvaRio.Player.GetPlayer().GetCanPushNotification() == true)
         {
@@ -362,21 +362,21 @@ public class FelloPush : MonoBehaviour {
                 int giveMinute = giftInterval - (System.DateTime.UtcNow.Minute - EvvaRio.Player.GetPlayer().GetLastTimeGift().Minute);
                 // giftInterval is added as minutes even though its name does not say so. With the
                 // default of 2, the "gift" notice fires 2 minutes from now.
-                afterOneHour_void = afterOneHour_void.AddMinutes(giftInterval);
-                ScheduleLocalNotification(giftText, afterOneHour_void, "gift");
+                giftDate = giftDate.AddMinutes(giftInterval);
+                ScheduleLocalNotification(giftText, giftDate, "gift");
                 // With the default of 6, the "gift2" notice fires 6 hours from now.
-                afterSixHour_void = afterSixHour_void.AddHours(giftIntervalHour);
-                ScheduleLocalNotification(giftText, afterSixHour_void, "gift2");
+                gift2Date = gift2Date.AddHours(giftIntervalHour);
+                ScheduleLocalNotification(giftText, gift2Date, "gift2");
             }
             //何日後
-            afterOneDay_void = afterOneDay_void.AddDays(intervalDay_01);
+            pushDate_01 = pushDate_01.AddDays(intervalDay_01);
             // The labels "2", "3" and "7" tie each reminder to its cancel call below, so a
             // schedule and its cancel must use the same string.
-            ScheduleLocalNotification(pushSentence_01, afterOneDay_void, "2");
-            afterOneDay_void2 = afterOneDay_void2.AddDays(intervalDay_02);
-            ScheduleLocalNotification(pushSentence_02, afterOneDay_void2, "3");
-            afterOneDay_void3 = afterOneDay_void3.AddDays(intervalDay_03);
-            ScheduleLocalNotification(pushSentence_03, afterOneDay_void3, "7");
+            ScheduleLocalNotification(pushSentence_01, pushDate_01, "2");
+            pushDate_02 = pushDate_02.AddDays(intervalDay_02);
+            ScheduleLocalNotification(pushSentence_02, pushDate_02, "3");
+            pushDate_03 = pushDate_03.AddDays(intervalDay_03);
+            ScheduleLocalNotification(pushSentence_03, pushDate_03, "7");
         }
         else
         {
