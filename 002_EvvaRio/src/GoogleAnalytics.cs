@@ -59,7 +59,7 @@ public class GoogleAnalytics
 			+ "&an=" + WWW.EscapeURL(mAppName)
 			+ "&a=448166238"
 			// プロパティID
-			+ "&tid=UA-00000000-0"
+			+ "&tid=" + mPropertyID
 			// アプリケーションID
 			+ "&aid=" + mBundleID
 			// クライアント識別子
