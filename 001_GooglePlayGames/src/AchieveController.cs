@@ -27,16 +27,16 @@ public class AchieveController {
         itemList = Item.GetItemList ();
         List<ItemCategory> itemCategoryList = ItemCategory.GetItemCategoryList ();
         foreach (ItemCategory itcMaster in itemCategoryList) {
-            List<Item> itemList2 = new List<Item> ();
+            List<Item> categoryItems = new List<Item> ();
             foreach (Item itMaster in itemList) {
                 if (itMaster.CategoryID == itcMaster.ID && itMaster.AchievementItem) {
-                    itemList2.Add (itMaster);
+                    categoryItems.Add (itMaster);
                 }
             }
             // The position in categoryItem is what eItemCategory conditions index, so a condition
             // of "0" means the first category returned, not category ID 0.
-            categoryItem.Add (itemList2);
-            foreach (Item itMaster in itemList2) {
+            categoryItem.Add (categoryItems);
+            foreach (Item itMaster in categoryItems) {
                 Debug.Log (itMaster.Name);
             }
         }
@@ -126,15 +126,15 @@ public class AchieveController {
                 }
                 // A duplicate ID in the condition list counts as a separate match, and an empty
                 // list divides by zero.
-                int flag = 0;
+                int matchCount = 0;
                 foreach (int id in itemID) {
                     foreach (int conditionId in itemConbination[conbinationNumber].items) {
                         if (id == conditionId) {
-                            flag++;
+                            matchCount++;
                         }
                     }
                 }
-                achieveProgress = ((float)flag / (float)itemConbination [conbinationNumber].items.Count) * 100 - progress;
+                achieveProgress = ((float)matchCount / (float)itemConbination [conbinationNumber].items.Count) * 100 - progress;
                 break;
             case (int)achieveCategoryNumber.eItemCategory:
                 // Conditions is an index into categoryItem, not a category ID; an out-of-range
@@ -191,28 +191,28 @@ public class AchieveController {
                 // Format is "itemID_count". Only the log calls below use it, and achieveProgress
                 // stays 0 for this category.
                 itemsStr = achieve.Conditions;
-                int itemID2 = 0;
+                int targetItemID = 0;
                 int itemNumber = 0;
 
                 while (itemsStr != string.Empty) {
                     int slashNumber = itemsStr.IndexOf ("_");
                     if (slashNumber > 0) {
-                        itemID2 = int.Parse (itemsStr.Substring (0, slashNumber));
+                        targetItemID = int.Parse (itemsStr.Substring (0, slashNumber));
                         itemsStr = itemsStr.Remove (0, slashNumber + 1);
                     } else if (slashNumber < 0) {
                         itemNumber = int.Parse (itemsStr);
                         itemsStr = string.Empty;
                     }
                 }
-        Debug.Log("itemID" + itemID2);
+        Debug.Log("itemID" + targetItemID);
         Debug.Log(itemNumber);
-        List<int> num = Player.GetPlayer().GetAcquisitionNumber();
-        // num is indexed in parallel with itemID, so both lists must have the same order and
+        List<int> acquisitionNumber = Player.GetPlayer().GetAcquisitionNumber();
+        // acquisitionNumber is indexed in parallel with itemID, so both lists must have the same order and
         // length.
         for (int ii = 0; ii < itemID.Count; ii++) {
-            if (itemID2 == itemID[ii]) {
+            if (targetItemID == itemID[ii]) {
                 Debug.Log("itemNum[ii]" + itemID[ii]);
-                Debug.Log(num[ii]);
+                Debug.Log(acquisitionNumber[ii]);
             }
         }
         break;
@@ -249,9 +249,9 @@ public class AchieveController {
         public int id;
         public List<int> items;
 
-        public void ItemConbination (int i, List<int> it) {
-            id = i;
-            items = it;
+        public void ItemConbination (int achieveID, List<int> itemIDs) {
+            id = achieveID;
+            items = itemIDs;
         }
     }
 }
