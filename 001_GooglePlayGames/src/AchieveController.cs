@@ -134,7 +134,7 @@ public class AchieveController {
                         }
                     }
                 }
-                achieveProgress = ((float)matchCount / (float)itemConbination [conbinationNumber].items.Count) * 100 - progress;
+                achieveProgress = ((float)matchCount / itemConbination [conbinationNumber].items.Count) * 100 - progress;
                 break;
             case (int)achieveCategoryNumber.eItemCategory:
                 // Conditions is an index into categoryItem, not a category ID; an out-of-range
@@ -150,7 +150,7 @@ public class AchieveController {
                 }
                 // An empty category gives 0/0, which is NaN; NaN fails both clamp tests and is
                 // returned unchanged.
-                achieveProgress = ((float)count / (float)categoryItem [categoryNum].Count) * 100 - progress;
+                achieveProgress = ((float)count / categoryItem [categoryNum].Count) * 100 - progress;
                 break;
             case (int)achieveCategoryNumber.eAllItems:
                 break;
@@ -158,10 +158,10 @@ public class AchieveController {
                 // For these count-based categories Conditions holds the target number, so reaching
                 // the target gives 100. A target of "0" yields infinity, which the clamp turns
                 // into 100.
-                achieveProgress = ((float)(Player.GetPlayer().GetPersonalBast() / (float.Parse(achieve.Conditions)))) * 100 - progress;
+                achieveProgress = (Player.GetPlayer().GetPersonalBast() / (float.Parse(achieve.Conditions))) * 100 - progress;
                 break;
             case (int)achieveCategoryNumber.eTotalMileage:
-                achieveProgress = ((float)(Player.GetPlayer().GetTotalScore() / (float.Parse(achieve.Conditions)))) * 100 - progress;
+                achieveProgress = (Player.GetPlayer().GetTotalScore() / (float.Parse(achieve.Conditions))) * 100 - progress;
                 break;
             case (int)achieveCategoryNumber.eTotalCoin:
                 achieveProgress = ((float)(Player.GetPlayer().GetTotalCoin()) / (float.Parse(achieve.Conditions))) * 100 - progress;

@@ -39,7 +39,7 @@ public class AdsCoinEffects : MonoBehaviour {
     {
         foreach (GameObject effect in addCoinEffects)
         {
-            GameObject e = Instantiate(effect) as GameObject;
+            GameObject e = Instantiate(effect);
             e.transform.SetParent(this.transform.parent);
             e.transform.position = setPosition;
             e.transform.localScale = this.transform.parent.localScale;

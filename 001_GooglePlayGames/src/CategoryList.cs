@@ -61,7 +61,7 @@ public class CategoryList : MonoBehaviour
              
 
                 //ボタンの複製
-                RectTransform setButton = Instantiate(ButtonBase) as RectTransform;
+                RectTransform setButton = Instantiate(ButtonBase);
                 //親要素を貼る時、解像度変更による修正を行わない
                 setButton.transform.SetParent(transform, false);
 
@@ -93,7 +93,7 @@ public class CategoryList : MonoBehaviour
                     }
                 }
                 //コレクションボタンに数表記でセットする
-                float percentage = itemCategoryInfo.Count == 0 ? 0.0f : (float)colectedCount / (float)itemCategoryInfo.Count *100.0f;
+                float percentage = itemCategoryInfo.Count == 0 ? 0.0f : (float)colectedCount / itemCategoryInfo.Count *100.0f;
                 string percentageStr = string.Format("{0:0.0}", percentage)+"%";
                 //ボタンにセットしていく
                 itemCategory.SetButton(colectionCategoryName, percentageStr);

@@ -95,10 +95,10 @@ public class ChestController : MonoBehaviour
         // Update or a touch would then fail.
         if (chest.Count > seasonNumber)
         {
-            contents = (GameObject)Instantiate(chest[seasonNumber]);
+            contents = Instantiate(chest[seasonNumber]);
             contents.transform.SetParent(transform, false);
             contents.transform.position = transform.position;
-            anima = (Animation)transform.FindChild("" + contents.transform.name).GetComponent<Animation>();
+            anima = transform.FindChild("" + contents.transform.name).GetComponent<Animation>();
             audioSource = gameObject.GetComponent<AudioSource>();
             audioSource.volume = EvvaRio.Player.GetPlayer().GetSoundVolume();
             audioSource.clip = hitSE;
