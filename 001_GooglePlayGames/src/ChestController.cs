@@ -50,22 +50,22 @@ public class ChestController : MonoBehaviour
             // Rate is a weight: the item is added that many times, so its chance is Rate divided
             // by the total. For example, Rate 3 with multiplier 1.5 gives 4 copies, because the
             // cast to int truncates.
-            int num = chestMaster.Rate;
+            int weight = chestMaster.Rate;
             if (rate != 1)
             {
 
                 string rareStr = character.GetSkill().IncidenceUpRarity;
                 // IncidenceUpRarity is a string of single-digit rarities, such as "34".
-                foreach (char i in rareStr)
+                foreach (char rarity in rareStr)
                 { 
-                    if (Item.GetItem(chestMaster.ItemID).Rarity == int.Parse(i.ToString()) )
+                    if (Item.GetItem(chestMaster.ItemID).Rarity == int.Parse(rarity.ToString()) )
                     {
-                        num = (int)(num * rate);
+                        weight = (int)(weight * rate);
                         break;
                     }
                 }
             }
-            for (int j = 0; j < num; j++)
+            for (int j = 0; j < weight; j++)
             {
                 itemList.Add(Item.GetItem(chestMaster.ItemID));
             }
@@ -205,9 +205,9 @@ public class ChestController : MonoBehaviour
                     audioSource.Play();
                     isTouch = true;
                     anima.Play();
-                    GameObject obj = Instantiate(effect);
-                    obj.transform.SetParent(transform, false);
-                    obj.transform.position = transform.position + new Vector3(0.0f, Common.spaceSize / 2, 0.0f);
+                    GameObject effectObj = Instantiate(effect);
+                    effectObj.transform.SetParent(transform, false);
+                    effectObj.transform.position = transform.position + new Vector3(0.0f, Common.spaceSize / 2, 0.0f);
 
                 }
                 else
@@ -258,9 +258,9 @@ public class ChestController : MonoBehaviour
         foreach (Item item in itemList)
         {
             string rare = player.GetSkill().DeleteRarity;
-            foreach (char i in rare)
+            foreach (char rarity in rare)
             {
-                if (int.Parse(i.ToString()) == item.Rarity || length < item.Conditions)
+                if (int.Parse(rarity.ToString()) == item.Rarity || length < item.Conditions)
                 {
                     deleteItem.Add(item);
                     break;
