@@ -98,7 +98,7 @@ public class ChestController : MonoBehaviour
             contents = Instantiate(chest[seasonNumber]);
             contents.transform.SetParent(transform, false);
             contents.transform.position = transform.position;
-            anima = transform.FindChild("" + contents.transform.name).GetComponent<Animation>();
+            anima = transform.FindChild(contents.transform.name).GetComponent<Animation>();
             audioSource = gameObject.GetComponent<AudioSource>();
             audioSource.volume = EvvaRio.Player.GetPlayer().GetSoundVolume();
             audioSource.clip = hitSE;
@@ -116,14 +116,14 @@ public class ChestController : MonoBehaviour
             Destroy(contents);
             if (itemData.CategoryID == playerCategoryID)
             {
-                contents = (GameObject)Instantiate(Resources.Load(Common.characterModelPath + "" + itemData.ModelName));
+                contents = (GameObject)Instantiate(Resources.Load(Common.characterModelPath + itemData.ModelName));
                 contents.transform.rotation = Quaternion.Euler(new Vector3(0.0f, 180.0f, 0.0f));
                 // Character models sit at ground level instead of being lifted by addPosition.
                 addPosition = new Vector3(0.0f, 0.0f, 0.0f);
             }
             else
             {
-                contents = (GameObject)Instantiate(Resources.Load(Common.itemModelPath + "" + itemData.ModelName));
+                contents = (GameObject)Instantiate(Resources.Load(Common.itemModelPath + itemData.ModelName));
                 GameObject effectObj = Instantiate(itemEffect);
                 effectObj.transform.SetParent(gameObject.transform);
                 effectObj.transform.position = transform.position;
@@ -225,7 +225,7 @@ public class ChestController : MonoBehaviour
     /// <returns>The item model.</returns>
     public GameObject GetItemModel()
     {
-        return transform.FindChild("" + contents.name).gameObject;
+        return transform.FindChild(contents.name).gameObject;
     }
     /// <summary>
     /// アイテムが表示されているかを返す
