@@ -45,7 +45,7 @@ public class CharacterBase : RoadCrossing_Custom.RCGPlayer {
     public float blinkTime;
 
     protected GameObject character;
-    protected Texture fz;             //Textureのキャッシュ
+    protected Texture defaultTex;     //Textureのキャッシュ
     protected SkinnedMeshRenderer skinRenderer; //tectureを参照
     protected Blink gb;
 
@@ -85,8 +85,8 @@ public class CharacterBase : RoadCrossing_Custom.RCGPlayer {
         // テクスチャ変更
         skinRenderer = character.GetComponentInChildren<SkinnedMeshRenderer>();
         gb = character.GetComponentInChildren<Blink>();
-        // The starting texture is cached in fz so a later ChangeTex(Texture) can restore it.
-        fz = skinRenderer.material.mainTexture;
+        // The starting texture is cached in defaultTex so a later ChangeTex(Texture) can restore it.
+        defaultTex = skinRenderer.material.mainTexture;
     }
 
     // テクスチャを変更する
