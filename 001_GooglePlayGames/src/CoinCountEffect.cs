@@ -62,28 +62,27 @@ public class CoinCountEffect : MonoBehaviour
         // Each digit of num chooses number[digit], so the list needs sprites for 0 through 9. A
         // negative num would fail on '-'.
         string str = num.ToString();
-        Vector3 vec = new Vector3();
 
         var length = str.Length;
         var old = Instantiate(Plus);
-        SpriteRenderer itemSprite = old.GetComponent<SpriteRenderer>();
+        SpriteRenderer oldSprite = old.GetComponent<SpriteRenderer>();
         old.transform.SetParent(pearentObj);
 
         // The plus sign is shifted left by half its width per digit to roughly center the row.
-        old.transform.localPosition = new Vector3(itemSprite.bounds.size.x / 2 * length*-1, 0, 0);
+        old.transform.localPosition = new Vector3(oldSprite.bounds.size.x / 2 * length*-1, 0, 0);
 
-        foreach (var item in str)
+        foreach (var digit in str)
         {
-            var obj = Instantiate(BaseObj);
-            SpriteRenderer Sprite = obj.GetComponent<SpriteRenderer>();
+            var digitObj = Instantiate(BaseObj);
+            SpriteRenderer digitSprite = digitObj.GetComponent<SpriteRenderer>();
 
-            obj.transform.SetParent(pearentObj);
+            digitObj.transform.SetParent(pearentObj);
             // Each digit is placed right of the previous sprite by half the width of each.
-            obj.transform.localPosition = new Vector3(old.transform.localPosition.x + Sprite.bounds.size.x / 2 + itemSprite.bounds.size.x / 2, 0, 0);
-            obj.GetComponent<SpriteRenderer>().sprite = number[(int.Parse(item.ToString()))];
+            digitObj.transform.localPosition = new Vector3(old.transform.localPosition.x + digitSprite.bounds.size.x / 2 + oldSprite.bounds.size.x / 2, 0, 0);
+            digitObj.GetComponent<SpriteRenderer>().sprite = number[(int.Parse(digit.ToString()))];
 
-            old = obj;
-            itemSprite = Sprite;
+            old = digitObj;
+            oldSprite = digitSprite;
         }
 
     }
