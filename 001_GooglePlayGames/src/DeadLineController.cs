@@ -115,10 +115,10 @@ public class DeadLineController : MonoBehaviour
         // Names not found in the scene at start are dropped and never hidden.
         foreach (string objectName in heidObjectsName)
         {
-            GameObject obj = GameObject.Find(objectName);
-            if (obj != null)
+            GameObject heidObject = GameObject.Find(objectName);
+            if (heidObject != null)
             {
-                heidStopped.Add(obj);
+                heidStopped.Add(heidObject);
             }
         }
 
@@ -261,9 +261,9 @@ public class DeadLineController : MonoBehaviour
     /// </summary>
     void Showbjects(bool isShow = false)
     {
-        foreach (GameObject gameObject in heidStopped)
+        foreach (GameObject heidObject in heidStopped)
         {
-            gameObject.SetActive(isShow);
+            heidObject.SetActive(isShow);
         }
     }
 
