@@ -42,14 +42,14 @@ public class DriftwoodSpanw : MonoBehaviour
         var index = randomNum.Next(woodData.Count);
 
         //データをシャッフル
-        var randam2 = new System.Random(EvvaRio.Player.GetPlayer().GetRiverSeed());
+        var shuffleRandom = new System.Random(EvvaRio.Player.GetPlayer().GetRiverSeed());
         // Fisher-Yates shuffle seeded by the saved seed alone, so the same seed always gives the
         // same order.
         int n = woodData.Count;
         while (n > 1)
         {
             n--;
-            int k = randam2.Next(n + 1);
+            int k = shuffleRandom.Next(n + 1);
             var tmp = woodData[k];
             woodData[k] = woodData[n];
             woodData[n] = tmp;
@@ -135,7 +135,7 @@ public class DriftwoodSpanw : MonoBehaviour
                 //生成可能なゲームオブジェクトを探す
                 //回転対応
                 int index = 0;
-                bool flag = false;
+                bool hasFreeLog = false;
 
                 // Reuses the first hidden log if one exists, so the pool only grows when all logs
                 // are in use.
@@ -144,13 +144,13 @@ public class DriftwoodSpanw : MonoBehaviour
                     if (!isActive[i])
                     {
                         index = i;
-                        flag = true;
+                        hasFreeLog = true;
                         break;
                     }
                 }
                 // A log destroyed at the range edge leaves a null entry; in that case a new log is
                 // created instead.
-                if (flag && woodObject[index] != null)
+                if (hasFreeLog && woodObject[index] != null)
                 {
                     woodObject[index].SetActive(true);
                     isActive[index] = true;
