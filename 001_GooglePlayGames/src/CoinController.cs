@@ -57,11 +57,11 @@ public class CoinController : MonoBehaviour
     }
     // The seed combines the stored river seed with the whole seconds of game time, and each coin's
     // value becomes the next seed.
-    System.Random random1 = new System.Random(EvvaRio.Player.GetPlayer().GetRiverSeed() + (int)Time.time);
-    int first = random1.Next(1, Common.maxCoinPrice / 2 + 1);
-    int second = random1.Next(1, Common.maxCoinPrice / 2 + 1);
-    int third = random1.Next(1, Common.maxCoinPrice / 2 + 1);
-    int fourth = random1.Next(1, Common.maxCoinPrice / 2 + 1);
+    System.Random priceRandom = new System.Random(EvvaRio.Player.GetPlayer().GetRiverSeed() + (int)Time.time);
+    int first = priceRandom.Next(1, Common.maxCoinPrice / 2 + 1);
+    int second = priceRandom.Next(1, Common.maxCoinPrice / 2 + 1);
+    int third = priceRandom.Next(1, Common.maxCoinPrice / 2 + 1);
+    int fourth = priceRandom.Next(1, Common.maxCoinPrice / 2 + 1);
     // |a+c-b-d| + 2, where each term is in 1..max/2. For example, with max 10, the values 5, 1, 4,
     // 1 give 7 + 2 = 9.
     coinPrice = Mathf.Abs(first + third - (second + fourth)) + 2;
