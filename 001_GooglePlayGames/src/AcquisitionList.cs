@@ -65,10 +65,10 @@ public class AcquisitionList : MonoBehaviour {
 
                 // アイテムがキャラクタじゃないかチェックする
                 bool isCharacter = false;
-                Item tmp = Item.GetItem (item [i].acquisitionTime);
+                Item acquiredItem = Item.GetItem (item [i].acquisitionTime);
                 // An item counts as a character when its category equals PlayerID, which flips the
                 // NEW badge style.
-                if(tmp.CategoryID == PlayerID)
+                if(acquiredItem.CategoryID == PlayerID)
                 {
                     isCharacter = true;
                 }

@@ -39,10 +39,10 @@ public class AdsCoinEffects : MonoBehaviour {
     {
         foreach (GameObject effect in addCoinEffects)
         {
-            GameObject e = Instantiate(effect);
-            e.transform.SetParent(this.transform.parent);
-            e.transform.position = setPosition;
-            e.transform.localScale = this.transform.parent.localScale;
+            GameObject effectObj = Instantiate(effect);
+            effectObj.transform.SetParent(this.transform.parent);
+            effectObj.transform.position = setPosition;
+            effectObj.transform.localScale = this.transform.parent.localScale;
         }
         this.gameObject.SetActive(false);
     }

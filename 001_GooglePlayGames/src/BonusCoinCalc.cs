@@ -108,12 +108,12 @@ public class BonusCoinCalc : MonoBehaviour {
         // The skill rate multiplies coins only in standard mode. Criteria of 100 coins with a rate
         // of 1.5 give 150.
         float rate = isBonusUp ? bonusRate : 1f;
-        foreach(BonusCoinCriteria b in bonusCoinCriteria)
+        foreach(BonusCoinCriteria criteria in bonusCoinCriteria)
         {
-            if(score >= b.score)
+            if(score >= criteria.score)
             {
-                this.score = b.score;
-                coins = b.coin * rate;
+                this.score = criteria.score;
+                coins = criteria.coin * rate;
             };
         }
         // If no threshold is reached, the object is destroyed, but the save below still runs and
@@ -167,11 +167,11 @@ public class BonusCoinCalc : MonoBehaviour {
     public bool IsGetBonusCoin(int score)
     {
         int coin = 0;
-        foreach(BonusCoinCriteria b in bonusCoinCriteria)
+        foreach(BonusCoinCriteria criteria in bonusCoinCriteria)
         {
-            if(score >= b.score)
+            if(score >= criteria.score)
             {
-                coin = b.coin;
+                coin = criteria.coin;
             };
         }
 

@@ -191,10 +191,10 @@ public class CharacterSelectMain : MonoBehaviour
 
     void ChangPageText(int page,int maxItems)
     {
-        int aPage = page + 1;
+        int displayPage = page + 1;
         // Ceiling division. For example, 14 items at 6 per page give 3 pages.
         maxPage = maxItems / maxDisplay;
         if (maxItems % maxDisplay != 0) maxPage++;
-        pageText.text = aPage.ToString() + "/" + maxPage.ToString();
+        pageText.text = displayPage.ToString() + "/" + maxPage.ToString();
     }
 }

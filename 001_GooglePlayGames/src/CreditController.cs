@@ -15,12 +15,12 @@ public class CreditController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		int num = 0;
+		int number = 0;
 		blackBack.SetActive (false);	
 		// Numbers follow list order, so a button's number is its index into contents.
 		foreach (CreditIconButton iconButton in contents) {
-			iconButton.number = num;
-			num ++;
+			iconButton.number = number;
+			number ++;
 		}
 	}
 	

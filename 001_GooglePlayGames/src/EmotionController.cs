@@ -22,8 +22,8 @@ public class EmotionController : MonoBehaviour {
     public void SetEmotion (int coinScore, int stepsScore, int itemScore) {
         int total = coinScore + stepsScore + itemScore;
         EmotionStutas status = emotions [0];
-        foreach (EmotionStutas e in emotions) {
-            if (e.evaluation.Contains (total)) status = e;
+        foreach (EmotionStutas entry in emotions) {
+            if (entry.evaluation.Contains (total)) status = entry;
         }
         if (isNewRecord) status = emotions [emotions.Count - 1];
 
