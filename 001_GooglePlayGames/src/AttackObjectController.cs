@@ -114,13 +114,13 @@ public class AttackObjectController : MonoBehaviour
         moveDirection = dir;
     }
 
-    public void SetAttackEffect(GameObject obj){
-        attackEffect = obj;
+    public void SetAttackEffect(GameObject effect){
+        attackEffect = effect;
     }
 
-    public void SetIndex(int num)
+    public void SetIndex(int poolIndex)
     {
-        index = num;
+        index = poolIndex;
     }
 
     public void SetParent(Bowman parent)

@@ -33,10 +33,10 @@ public class CoinNumberController : MonoBehaviour
     /// <summary>
     /// コイン数表示をセットします
     /// </summary>
-    /// <param name="num">Number.</param>
-    public void SetCoins(int num)
+    /// <param name="coins">Number.</param>
+    public void SetCoins(int coins)
     {
-        coinText.text = num.ToString();
+        coinText.text = coins.ToString();
     }
     public void BonusEffect()
     {

@@ -42,9 +42,9 @@ public class Driftwood : MonoBehaviour
         speed = sp;
     }
 
-    public void SetIndex(int num)
+    public void SetIndex(int poolIndex)
     {
-        index = num;
+        index = poolIndex;
     }
 
     public void SetParent(DriftwoodSpanw parent)

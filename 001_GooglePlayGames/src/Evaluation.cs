@@ -5,10 +5,10 @@ using UnityEngine;
 /// </summary>
 public class Evaluation : MonoBehaviour {
 
-    public void SetEvaluationObjects (int num) {
+    public void SetEvaluationObjects (int grade) {
         int i = 0;
         foreach (Transform child in transform) {
-            child.gameObject.SetActive (i < num);
+            child.gameObject.SetActive (i < grade);
             i++;
         }
     }
