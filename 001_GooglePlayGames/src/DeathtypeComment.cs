@@ -8,14 +8,14 @@ public class DeathtypeComment : MonoBehaviour {
     public string Comment;
 
     //ID参照但データ取得
-    public static DeathtypeComment GetItemCotegory(int iID)
+    public static DeathtypeComment GetDeathtypeComment(int iID)
     {
         // Both methods use the key "deathtypcomment" as spelled here; change them together.
         return new TableDataManager().Find<DeathtypeComment>("deathtypcomment", iID.ToString());
 
     }
     //全データ取得
-    public static List<DeathtypeComment> GetItemCategoryList()
+    public static List<DeathtypeComment> GetDeathtypeCommentList()
     {
         return new TableDataManager().Search<DeathtypeComment>("deathtypcomment", isReverse: true);
 
