@@ -28,9 +28,9 @@ public class CategoryList : MonoBehaviour
         List<ItemCategory> itemCategoryList = new List<ItemCategory>();
         itemCategoryList = ItemCategory.GetItemCategoryList();
         //ボタンのサイズを保存しておく
-        RectTransform buttonSize = this.gameObject.GetComponent<RectTransform>();
+        RectTransform thisRect = this.gameObject.GetComponent<RectTransform>();
         //ボタンのサイズを0にする
-        buttonSize.sizeDelta = new Vector2(ButtonSize.x,0);
+        thisRect.sizeDelta = new Vector2(ButtonSize.x,0);
 
         //Itemのすべてを格納する
         List<Item> allItems = Item.GetItemList();
@@ -56,7 +56,7 @@ public class CategoryList : MonoBehaviour
             if (colectionCategoryName != null && isCategoryCount == true)
             {
                 //ボタンのYの大きさをゲームオブジェクトに格納して、ボタンを追加したときにスクロールできるようにする。
-                buttonSize.sizeDelta = buttonSize.sizeDelta + new Vector2 (0,ButtonSize.y);
+                thisRect.sizeDelta = thisRect.sizeDelta + new Vector2 (0,ButtonSize.y);
 
              
 
