@@ -119,9 +119,9 @@ public class AchieveController {
                             itemsStr = string.Empty;
                         }
                     }
-                    ItemCondination itemConbination1 = new ItemCondination ();
-                    itemConbination1.ItemConbination (achieve.ID, idList);
-                    itemConbination.Add (itemConbination1);
+                    ItemCondination parsedConbination = new ItemCondination ();
+                    parsedConbination.ItemConbination (achieve.ID, idList);
+                    itemConbination.Add (parsedConbination);
                     conbinationNumber = itemConbination.Count - 1;
                 }
                 // A duplicate ID in the condition list counts as a separate match, and an empty
