@@ -62,7 +62,7 @@ public class GameContoroller : MonoBehaviour {
 	private int score;						//スコア
 	private List<int> acquisitionItemList = new List<int>();	//アイテム一覧
 	private List<int> acquisitionNumber = new List<int>();		//アイテムの取得数
-	private List<GetItems> acquisitionTime = new List<GetItems>();				//獲得したアイテム
+	private List<GetItems> getItemList = new List<GetItems>();				//獲得したアイテム
 	private List<int> characterIDs = new List<int>();						//入手したキャラクター
 	private int keyIdIndex;					//アイテム一覧の鍵のインデックス
 	private int getItemCount;				//獲得したアイテムの総数
@@ -137,7 +137,7 @@ public class GameContoroller : MonoBehaviour {
 		acquisitionItemList = Player.GetPlayer().GetAcquisitionItem();
 		acquisitionNumber = new List<int>();
 		acquisitionNumber = Player.GetPlayer().GetAcquisitionNumber();
-		acquisitionTime = new List<GetItems>();
+		getItemList = new List<GetItems>();
 		characterIDs = new List<int> ();
 		GameObject Cam = GameObject.Find("CameraController");	//カメラを探す
 		cameraObject = Cam.transform;							//カメラオブジェクト
@@ -389,14 +389,14 @@ public class GameContoroller : MonoBehaviour {
 		//スコア計算
 		int coinScore =  ScoreCalc.GetScoreCalc().CoinScore(acquisitionCoin);	//コインの得点
 		int stepsScore = ScoreCalc.GetScoreCalc().StepsScore(score);			//スコアの得点
-		int itemScore = ScoreCalc.GetScoreCalc().ItemScore(acquisitionTime.Count);				//アイテムの得点
+		int itemScore = ScoreCalc.GetScoreCalc().ItemScore(getItemList.Count);				//アイテムの得点
 		itemGetScore = itemScore;
 		FlagLocator.GetComponentInChildren<Evaluation>().SetEvaluationObjects(stepsScore);
 		ItemGroupLocator.GetComponentInChildren<Evaluation>().SetEvaluationObjects(itemScore);
 		CoinLocator.GetComponentInChildren<Evaluation>().SetEvaluationObjects(coinScore);
 
 		emotion.SetisNewRecord (isNewScore);
-		resultObjects.GetComponentInChildren<ShareItemsController> ().SetItems (acquisitionTime, characterIDs);
+		resultObjects.GetComponentInChildren<ShareItemsController> ().SetItems (getItemList, characterIDs);
 
 
 		// The results are filled in first, then the emotion and texture are set after EndWaitTime
@@ -409,7 +409,7 @@ public class GameContoroller : MonoBehaviour {
 		yield return new WaitForFixedUpdate();
 
 		gameOverCanvas.gameObject.SetActive(true);
-		gameOverCanvas.gameObject.GetComponentInChildren<AcquisitionList> ().SetItems (acquisitionTime);
+		gameOverCanvas.gameObject.GetComponentInChildren<AcquisitionList> ().SetItems (getItemList);
 		gameCanvas.gameObject.SetActive(false);
 		List<RecordItem> recordItem = new List<RecordItem>();
 		recordItem = RecordItem.GetRecordItemDataList();
@@ -433,8 +433,8 @@ public class GameContoroller : MonoBehaviour {
 		newItemsID = Player.GetPlayer ().GetnewItemsID();
 		// Items flagged as first-time in this run are added to the saved list of items shown as
 		// new.
-		for(int ii = 0; ii < acquisitionTime.Count; ii++){
-			if (acquisitionTime [ii].isFirstGet)	newItemsID.Add (acquisitionTime [ii].acquisitionTime);
+		for(int ii = 0; ii < getItemList.Count; ii++){
+			if (getItemList [ii].isFirstGet)	newItemsID.Add (getItemList [ii].acquisitionTime);
 		}
 		Player.GetPlayer ().SetnewItemsID (newItemsID);
 
@@ -522,7 +522,7 @@ public class GameContoroller : MonoBehaviour {
 		if (isGaming && itemId != keyID) {				//ゲームプレイ中なら、入手できるアイテムが鍵以外
 			getItemCount++;								//ランダムボックスで獲得したアイテムの個数
 			bool isFirst = true;
-			foreach (GetItems item in acquisitionTime) {
+			foreach (GetItems item in getItemList) {
 				if (item.acquisitionTime == itemId) {
 					isFirst = false;
 					break;
@@ -532,7 +532,7 @@ public class GameContoroller : MonoBehaviour {
 				GetItems getItem = new GetItems();
 				getItem.acquisitionTime = itemId;
 				getItem.isFirstGet = !acquisitionItemList.Contains (itemId) ? true : false;
-				acquisitionTime.Add(getItem);				//入手リストに加える
+				getItemList.Add(getItem);				//入手リストに加える
 			}
 		}
 		if(!acquisitionItemList.Contains(itemId)){						//持ちアイテム一覧に新しく取得したアイテムがなかったら
