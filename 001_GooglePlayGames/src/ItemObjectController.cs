@@ -36,8 +36,8 @@ public class ItemObjectController : MonoBehaviour
 				if (IncidenceUpRate != 1) {
 					string incidenceRarity = player.GetSkill ().IncidenceUpRarity;
 					for (int c = 0; c < incidenceRarity.Length; c++) {
-						char num = incidenceRarity [c];
-						if (items [i].Rarity == int.Parse (num.ToString ())) {
+						char rarity = incidenceRarity [c];
+						if (items [i].Rarity == int.Parse (rarity.ToString ())) {
 							// Truncates: incidence 3 with rate 1.5 gives 4.
 							incidence = (int)(incidence * (IncidenceUpRate != 0? IncidenceUpRate : 1f)); 
 							break;
@@ -77,17 +77,17 @@ public class ItemObjectController : MonoBehaviour
 			}
 			
 			System.Random random = sharedRandom;	//	抽選方法を先に設定
-			int num = random.Next (itemList.Count);	//	ランダムに一つのアイテムを拾う
-			num = random.Next (itemList.Count);	//	ランダムに一つのアイテムを拾う
+			int index = random.Next (itemList.Count);	//	ランダムに一つのアイテムを拾う
+			index = random.Next (itemList.Count);	//	ランダムに一つのアイテムを拾う
 
 			// Model name "Null" marks a no-item draw, and this object is destroyed.
-			if (itemList [num].ModelName != "Null") {	//	アイテムが設定されているなら
-				GameObject model = (GameObject)Instantiate (Resources.Load (filePath + itemList [num].ModelName));	//	アイテムを表示できるようにする
+			if (itemList [index].ModelName != "Null") {	//	アイテムが設定されているなら
+				GameObject model = (GameObject)Instantiate (Resources.Load (filePath + itemList [index].ModelName));	//	アイテムを表示できるようにする
 				model.transform.SetParent (transform, false);	//	親の値を引き継ぐ
 				model.transform.position = model.transform.position + itemPosition;	//	アイテムの値を設定
-				thisObject = itemList [num];	//	アイテムを割り当てる
+				thisObject = itemList [index];	//	アイテムを割り当てる
 				/* エフェクトの削除判定 */
-				if (itemList [num].ID == keyID) {	//	もし生成されたオブジェクトが鍵だったら
+				if (itemList [index].ID == keyID) {	//	もし生成されたオブジェクトが鍵だったら
 					if (effect != null) {
 						Destroy (effect);	//	エフェクトを削除
 					}
