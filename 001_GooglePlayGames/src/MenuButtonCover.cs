@@ -10,20 +10,20 @@ public class MenuButtonCover : MonoBehaviour {
 	void Start () {
 		// Number 0 shows the treasure cover, 1 the score cover; both cover the mode button, and
 		// from 2 up everything is hidden.
-		int num = Player.GetPlayer().GetTutorialNumbers();
+		int tutorialNumber = Player.GetPlayer().GetTutorialNumbers();
 
 		if(standardScore != null){
-			standardScore.SetActive(num == 1? true : false);
+			standardScore.SetActive(tutorialNumber == 1? true : false);
 		}
 
 		if (standardTreasure != null) {
-			standardTreasure.SetActive (num == 0? true : false);
+			standardTreasure.SetActive (tutorialNumber == 0? true : false);
 		}
 
 		if (modeChangeButtonCover != null) {
-			modeChangeButtonCover.SetActive(num == 0 || num == 1? true : false);
+			modeChangeButtonCover.SetActive(tutorialNumber == 0 || tutorialNumber == 1? true : false);
 		}
 		
-		gameObject.SetActive (num < 2);
+		gameObject.SetActive (tutorialNumber < 2);
 	}
 }
