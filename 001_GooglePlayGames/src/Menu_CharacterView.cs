@@ -19,8 +19,7 @@ public class Menu_CharacterView : Menu
         }
         else if (iButton.name == "Decision" && !isSelect)
         {
-            int num = Player.GetPlayer().GetViewCharacterID();
-            Player.GetPlayer().SetCharacterID(num);
+            Player.GetPlayer().SetCharacterID(Player.GetPlayer().GetViewCharacterID());
             // Saves right away so the choice persists even if the scene changes before the
             // animation ends.
             GameData.GetInstance().PlayerDataSave();
