@@ -112,7 +112,7 @@ public class InstantItemSkillEffects : MonoBehaviour
 			Destroy (itemEffect.effect);	//	もともとあったｴﾌｪｪｪｪｪｪｸﾄを削除
 			Effects effect = SelectEffect (instantItem.IconNum);
 			if (effect.breakEffects != null) {
-				itemEffect.effect = (GameObject)Instantiate (effect.breakEffects);	//	ｴﾌｪｪｪｪｪｪｸﾄを生成
+				itemEffect.effect = Instantiate (effect.breakEffects);	//	ｴﾌｪｪｪｪｪｪｸﾄを生成
 				itemEffect.effect.transform.SetParent (transform);	//	親を見ているものに設定
 				itemEffect.effect.transform.position = transform.position;	//	親の場所に移動
 			}
@@ -138,7 +138,7 @@ public class InstantItemSkillEffects : MonoBehaviour
 		if (instantItem.Name != null && instantItem.Name != string.Empty) {
 			/* エフェクトの生成 */
 			if (effect.baseEffects != null) {
-				itemEffect.effect = (GameObject)Instantiate (effect.baseEffects);	//	投擲ｱｲﾃﾑのｴﾌｪｪｪｪｪｪｸﾄの設定
+				itemEffect.effect = Instantiate (effect.baseEffects);	//	投擲ｱｲﾃﾑのｴﾌｪｪｪｪｪｪｸﾄの設定
 				itemEffect.effect.transform.SetParent (transform);	//	親を見ているものに設定
 				itemEffect.effect.transform.position = transform.position;	//	親の場所に移動
 			}
@@ -166,7 +166,7 @@ public class InstantItemSkillEffects : MonoBehaviour
 			if (skillEffect.effect != null) {
 				Destroy (skillEffect.effect);
 			}
-			skillEffect.effect = (GameObject)Instantiate (effect.breakEffects);
+			skillEffect.effect = Instantiate (effect.breakEffects);
 			skillEffect.effect.transform.SetParent (transform);
 			skillEffect.effect.transform.position = transform.position;
 			skillEffect.canCount = true;

@@ -12,7 +12,7 @@ public class ItemEffectController : MonoBehaviour {
 	}
 	
 	public void SetItemObject (GameObject item) {
-		GameObject model = (GameObject)Instantiate (item);
+		GameObject model = Instantiate (item);
 		// Parents without keeping world position, then snaps to child's position.
 		model.transform.SetParent(child, false);
 		model.transform.position = child.position;

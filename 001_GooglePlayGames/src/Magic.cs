@@ -81,7 +81,7 @@ public class Magic : MonoBehaviour {
     {
         if (magicSquare == null)
         {
-            magicSquare = GameObject.Instantiate(square) as GameObject;
+            magicSquare = GameObject.Instantiate(square);
         }
         magicSquare.SetActive(true);    //予兆表示
         magicSquare.transform.parent = this.transform;
