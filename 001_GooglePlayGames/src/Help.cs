@@ -16,8 +16,8 @@ public class Help : MonoBehaviour {
 	void Start () {
 	
 		nowPage = 0;
-		foreach (GameObject temp in help) {	//解説分全部非表示
-			temp.SetActive (false);
+		foreach (GameObject helpPage in help) {	//解説分全部非表示
+			helpPage.SetActive (false);
 		}
 		help [nowPage].SetActive (true);	//最初のページを表示
 		page = GetComponentInChildren<Text> ();

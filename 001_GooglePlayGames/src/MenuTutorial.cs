@@ -16,8 +16,8 @@ public class MenuTutorial : MonoBehaviour
 
 	void Start ()
 	{
-		foreach (GameObject obj in board) {
-			obj.SetActive (false);
+		foreach (GameObject boardImage in board) {
+			boardImage.SetActive (false);
 		}
 		
 		// Needs at least one board, or this throws.
