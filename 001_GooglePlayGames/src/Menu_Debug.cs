@@ -61,9 +61,9 @@ public class Menu_Debug : Menu
             {
                 // Adds 10 and caps at 99; from 95 the result is 99.
                 acquisitionNumList[keyIndex] += 10;
-                if (acquisitionNumList[keyIndex] > 99)
+                if (acquisitionNumList[keyIndex] > Common.maxItems)
                 {
-                    acquisitionNumList[keyIndex] = 99;
+                    acquisitionNumList[keyIndex] = Common.maxItems;
                 }
                 Player.GetPlayer().SetAcquisitionNumber(acquisitionNumList);
             }

@@ -15,7 +15,7 @@ public class River : MonoBehaviour
             //ジャンプしているか
             if (gameCharacter.GetContactCounter() <= 0 && !gameCharacter.GetIsMove())
             {
-                gameCharacter.SendMessage("Die", 2);
+                gameCharacter.SendMessage("Die", Common.deadTypeRiver);
                 // isDie makes the fall run once even though Die is sent every frame the trigger
                 // stays.
                 if (!gameCharacter.GetIsActive() && !isDie)
