@@ -26,7 +26,7 @@ public class SkillOpenTutorial : MonoBehaviour
 		GameData.GetInstance().Load();
 		// Shown once: not yet seen, enough coins for the cheapest skill, no skill character
 		// opened, and tutorial number 3 or higher.
-		bool isOpen = !EvvaRio.Player.GetPlayer().GetEndSkillOpenTutorial() && EvvaRio.Player.GetPlayer ().GetCoin () >= minneedCoin && EvvaRio.Player.GetPlayer ().GetSkillOpenCharacter ().Count <= 0 && !(EvvaRio.Player.GetPlayer().GetTutorialNumbers() < 3);	//	スキルの開放条件に引っかかっているか(コイン条件とスキル解放条件)
+		bool isOpen = !EvvaRio.Player.GetPlayer().GetEndSkillOpenTutorial() && EvvaRio.Player.GetPlayer ().GetCoin () >= minneedCoin && EvvaRio.Player.GetPlayer ().GetSkillOpenCharacter ().Count <= 0 && !(EvvaRio.Player.GetPlayer().GetTutorialNumbers() < (int)eTutorial.eClassic);	//	スキルの開放条件に引っかかっているか(コイン条件とスキル解放条件)
 		gameObject.SetActive (isOpen);	//	プレイ前回の時にスキルが空いてない且つ
 
 		/* もし生成されていたら */

@@ -61,13 +61,13 @@ public class TutorialController : MonoBehaviour
 	{
 		// Tutorial number 2 has no pages here and falls to the default, as do mismatched modes.
 		switch (number) {
-			case 0:	//	スコア地点への誘導
+			case (int)eTutorial.eStandard_Score:	//	スコア地点への誘導
 				return gamemode == Common.gameModeStanderd ? standardScore : null;
 
-			case 1:	//	宝探し用絵誘導
+			case (int)eTutorial.eStandard_Treasure:	//	宝探し用絵誘導
 				return gamemode == Common.gameModeStanderd ? standardTreasure : null;
 
-			case 3:	//	ルーン解説用の誘導
+			case (int)eTutorial.eClassic:	//	ルーン解説用の誘導
 				return gamemode == Common.gameModeClassic ? classic : null;
 
 			default:	//	上記以下のチュートリアルは有り得ないので適用させない
@@ -90,7 +90,7 @@ public class TutorialController : MonoBehaviour
 				tutorialSprite = null;
 				tutorialObj.SetActive (GetIsTutorial ());
 				/* チュートリアル番号が宝探し完了まで満たない場合 */
-				if (EvvaRio.Player.GetPlayer ().GetTutorialNumbers () < 3) {
+				if (EvvaRio.Player.GetPlayer ().GetTutorialNumbers () < (int)eTutorial.eClassic) {
 					GameObject.Find ("Player").GetComponent<GameCharacter> ().SetIsActive (true);	//	プレイヤー起動
 					/* チュートリアルが進行していた場合 */
 					EvvaRio.Player.GetPlayer ().SetTutorialNumbers (EvvaRio.Player.GetPlayer ().GetTutorialNumbers () + 1);
