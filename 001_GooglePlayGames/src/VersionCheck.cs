@@ -54,8 +54,7 @@ public class VersionCheck : MonoBehaviour
             //ローカルバージョンのJSONをいれてみる
             IDictionary lVersionDict = Json.Deserialize(versionText.text) as IDictionary;
             // Goes on only when some network is reachable; otherwise the children stay hidden.
-            int per = (int)UnityEngine.NetworkReachability.NotReachable;
-            if (Application.internetReachability != (NetworkReachability)per)
+            if (Application.internetReachability != NetworkReachability.NotReachable)
             {
             }
             else
