@@ -64,7 +64,7 @@ public class ScoreViewController : MonoBehaviour
 			/* スコアの反映 */
 			if (score > previousScore && EvvaRio.Player.GetPlayer ().GetIsGameModeTreasure () && treasureEffect != null) {
 				/* エフェクトの生成 */
-				GameObject obj = (GameObject)Instantiate (treasureEffect);
+				GameObject obj = Instantiate (treasureEffect);
 				obj.transform.SetParent (transform);
 				obj.transform.position = transform.position;
 				obj.transform.localScale = Vector3.one;
@@ -98,7 +98,7 @@ public class ScoreViewController : MonoBehaviour
 					/* エフェクト表示できるなら */
 					if (effects != null) {
 						foreach (GameObject obj in effects) {   //	ある分だけ表示させる
-							GameObject scoreEffect = (GameObject)Instantiate (obj);	//	エフェクトを表示
+							GameObject scoreEffect = Instantiate (obj);	//	エフェクトを表示
 							scoreEffect.transform.SetParent (transform);    //	ここが親プロセスから分かれてる
 							scoreEffect.transform.position = transform.position;
 						}

@@ -245,7 +245,7 @@ public class SkillButton : MonoBehaviour
             // Effect instances are tracked so that closing the window destroys them.
             foreach (var item in effectObjects)
             {
-                GameObject instance = (GameObject)Instantiate(item);
+                GameObject instance = Instantiate(item);
                 instance.transform.SetParent(skillWindow.transform);
                 instance.transform.position = skillWindow.transform.position;
 
