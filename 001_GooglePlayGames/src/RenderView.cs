@@ -71,8 +71,6 @@ public class RenderView : MonoBehaviour {
     {
         if (renderCamera != null)
         {
-            Sprite thisSprite;
-
             Texture2D tex = RenderTexToTexture2D ();
 
             UpLoadPNG (tex);
@@ -82,9 +80,7 @@ public class RenderView : MonoBehaviour {
             renderCamera.targetTexture = null;
             RenderTexture.active = null;
 
-            thisSprite = Sprite.Create (tex, new Rect (0, 0, size.x, size.y), Vector2.zero);
-
-            return thisSprite;
+            return Sprite.Create (tex, new Rect (0, 0, size.x, size.y), Vector2.zero);
         }
         else
         {
