@@ -54,11 +54,11 @@ public class RenderView : MonoBehaviour {
             // overload depends on the Android player.
             using (AndroidJavaClass cls = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"))
             {
-                using (AndroidJavaObject obj = cls.GetStatic<AndroidJavaObject> ("currentActivity"))
+                using (AndroidJavaObject activity = cls.GetStatic<AndroidJavaObject> ("currentActivity"))
                 {
-                    using (AndroidJavaObject obj2 = obj.Call<AndroidJavaObject> ("getExternalCacheDir")) //外部記憶装置への出力先
+                    using (AndroidJavaObject extDir = activity.Call<AndroidJavaObject> ("getExternalCacheDir")) //外部記憶装置への出力先
                     {
-                        path = obj2.Call<string> ("getCanonicalPath") + "/" + Common.screenshotName;
+                        path = extDir.Call<string> ("getCanonicalPath") + "/" + Common.screenshotName;
                     }
                 }
             }

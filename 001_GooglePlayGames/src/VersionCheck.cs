@@ -37,10 +37,10 @@ public class VersionCheck : MonoBehaviour
             EvvaRio.Player.GetPlayer().SetIsInitialStartUp(false);
             // Children stay hidden unless the server reports a newer version; they are kept in the
             // list so they can be shown again.
-            foreach (Transform obj in this.gameObject.transform)
+            foreach (Transform childTransform in this.gameObject.transform)
             {
-                child.Add(obj.gameObject);
-                obj.gameObject.SetActive(false);
+                child.Add(childTransform.gameObject);
+                childTransform.gameObject.SetActive(false);
             }
         
             // The platform is fixed to android here, which picks the store link, the JSON URL and
