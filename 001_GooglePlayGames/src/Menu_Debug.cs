@@ -101,9 +101,9 @@ public class Menu_Debug : Menu
             var allItemIDList = Item.GetItemList();
             var allIDList = new List<int>();
 
-            foreach (Item obj in allItemIDList)
+            foreach (Item item in allItemIDList)
             {
-                allIDList.Add(obj.ID);
+                allIDList.Add(item.ID);
             }
 
             var isNotGetIDList  = new List<int>();

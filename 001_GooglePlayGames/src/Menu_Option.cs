@@ -50,11 +50,11 @@ public class Menu_Option : Menu
             // Saved right away so the mute choice survives a scene change or the app being closed.
             EL_Singleton<GameData>.GetInstance().Save();
             
-            var obj = GameObject.Find("EternalObjects");
+            var eternalObjects = GameObject.Find("EternalObjects");
             // The stored setting does not reach the playing BGM by itself; the live source volume
             // is set here as player volume times the BGM's own volume, e.g. 1.0 × 0.6 = 0.6, and 0
             // when muted.
-            obj.GetComponentInChildren<AudioSource>().volume = Player.GetPlayer().GetSoundVolume() * obj.GetComponentInChildren<BGM>().volume;
+            eternalObjects.GetComponentInChildren<AudioSource>().volume = Player.GetPlayer().GetSoundVolume() * eternalObjects.GetComponentInChildren<BGM>().volume;
 
             return true;
         }

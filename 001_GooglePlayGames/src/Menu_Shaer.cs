@@ -48,9 +48,9 @@ public class Menu_Shaer : Menu
             string message = GameString.GetString("Tweet_Fixed_Phrase") + Player.GetPlayer().GetScore() + "m" + GameString.GetString("Tweet_Hashtag");
             string url = string.Empty;
             // This path has to match where ScreenShot saves Common.screenshotName.
-            string text_url = Application.persistentDataPath + "/" + Common.screenshotName;
-            Debug.Log("texture_url : " + text_url);
-            SocialConnector.Share(message, url, text_url);
+            string texture_url = Application.persistentDataPath + "/" + Common.screenshotName;
+            Debug.Log("texture_url : " + texture_url);
+            SocialConnector.Share(message, url, texture_url);
         }
 
         if(iButton.name == "NoButton")

@@ -207,8 +207,8 @@ public class Menu_Title : Menu
         if(iButton.name == "ModeChange")
         {
             // Toggles between standard and classic; any other stored value becomes standard.
-            string preMode = Player.GetPlayer().GetGameMode() == Common.gameModeStanderd ? Common.gameModeClassic : Common.gameModeStanderd;
-            Player.GetPlayer().SetGameMode(preMode);
+            string nextMode = Player.GetPlayer().GetGameMode() == Common.gameModeStanderd ? Common.gameModeClassic : Common.gameModeStanderd;
+            Player.GetPlayer().SetGameMode(nextMode);
 
             SceneManager.RequestScene("Title", true);
         }

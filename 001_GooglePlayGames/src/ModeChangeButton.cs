@@ -15,9 +15,9 @@ public class ModeChangeButton : MonoBehaviour
 
 		/* 画像にImageコンポーネントが入っていたら */
 		if (GetComponent<Image> () != null) {
-			Image sprite = GetComponent<Image>();
+			Image image = GetComponent<Image>();
 			// Standard mode shows standerdImg; any other mode falls to classicImg.
-			sprite.sprite = Player.GetPlayer().GetGameMode () == Common.gameModeStanderd ? standerdImg : classicImg;		//	画像の登録	
+			image.sprite = Player.GetPlayer().GetGameMode () == Common.gameModeStanderd ? standerdImg : classicImg;		//	画像の登録	
 		} else {
 			/* 持ってなかったらエラーを投げる */
 			Debug.LogError("not faind componet 'Image'.");
