@@ -58,8 +58,8 @@ public class OpenCharacterEffect : MonoBehaviour {
                         characterName.text = character.Name + "ゲット！！";
                     }
 
-                    foreach (Animation a in anima) {
-                        a.Play ();
+                    foreach (Animation anim in anima) {
+                        anim.Play ();
                     }
                 }
                 // Taps are ignored until the reveal has run.

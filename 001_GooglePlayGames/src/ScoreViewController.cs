@@ -64,13 +64,13 @@ public class ScoreViewController : MonoBehaviour
 			/* スコアの反映 */
 			if (score > previousScore && EvvaRio.Player.GetPlayer ().GetIsGameModeTreasure () && treasureEffect != null) {
 				/* エフェクトの生成 */
-				GameObject obj = Instantiate (treasureEffect);
-				obj.transform.SetParent (transform);
-				obj.transform.position = transform.position;
-				obj.transform.localScale = Vector3.one;
+				GameObject treasureScoreEffect = Instantiate (treasureEffect);
+				treasureScoreEffect.transform.SetParent (transform);
+				treasureScoreEffect.transform.position = transform.position;
+				treasureScoreEffect.transform.localScale = Vector3.one;
 
 				/* 追加ｽｺｱを変更 */
-				Text addScoreText = obj.GetComponent<Text> ();
+				Text addScoreText = treasureScoreEffect.GetComponent<Text> ();
 				if (addScoreText != null) {
 					addScoreText.text = "+" + (score - previousScore).ToString ();		//	超過分のみが必要なので、現状値から一つ前の値を引く
 				}
@@ -97,8 +97,8 @@ public class ScoreViewController : MonoBehaviour
 					}
 					/* エフェクト表示できるなら */
 					if (effects != null) {
-						foreach (GameObject obj in effects) {   //	ある分だけ表示させる
-							GameObject scoreEffect = Instantiate (obj);	//	エフェクトを表示
+						foreach (GameObject effect in effects) {   //	ある分だけ表示させる
+							GameObject scoreEffect = Instantiate (effect);	//	エフェクトを表示
 							scoreEffect.transform.SetParent (transform);    //	ここが親プロセスから分かれてる
 							scoreEffect.transform.position = transform.position;
 						}

@@ -171,9 +171,9 @@ public class SkillButton : MonoBehaviour
             skillName.text = isOpen ? skill.Name : notOpenSkillName;
             confirmationWindow.ViewWindow(skill.OpenCoin, false);
 
-            foreach (var obj in openEffects)
+            foreach (var effect in openEffects)
             {
-                Destroy(obj);
+                Destroy(effect);
             }
         }
         else
