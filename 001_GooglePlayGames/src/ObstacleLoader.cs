@@ -53,10 +53,10 @@ public class ObstacleLoader : MonoBehaviour
         }
         else
         {
-            GameObject obj = Resources.Load(path) as GameObject;
+            GameObject prefab = Resources.Load(path) as GameObject;
             this.path.Add(path);
-            this.obstacle.Add(obj);
-            return obj;
+            this.obstacle.Add(prefab);
+            return prefab;
         }
     }
 }

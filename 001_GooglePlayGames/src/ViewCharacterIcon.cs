@@ -36,9 +36,9 @@ public class ViewCharacterIcon : MonoBehaviour
         // The list reference is kept so that Push can remove this item from it and store it back.
         newItem = EvvaRio.Player.GetPlayer().GetnewItemsID();
         bool isNew = false;
-        foreach(int i in newItem)
+        foreach(int id in newItem)
         {
-            if(i == character.ID)
+            if(id == character.ID)
             {
                 isNew = true;
                 break;
