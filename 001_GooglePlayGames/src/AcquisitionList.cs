@@ -57,7 +57,7 @@ public class AcquisitionList : MonoBehaviour {
         for(int i = 0; i < item.Count; i++)
         {
             // 説明用keyは表示しない
-            if(keyID != item[i].acquisitionTime)
+            if(keyID != item[i].itemID)
             {
                 RectTransform rtransform = Instantiate (itemIcon);
                 rtransform.transform.SetParent (this.transform, false);
@@ -65,7 +65,7 @@ public class AcquisitionList : MonoBehaviour {
 
                 // アイテムがキャラクタじゃないかチェックする
                 bool isCharacter = false;
-                Item acquiredItem = Item.GetItem (item [i].acquisitionTime);
+                Item acquiredItem = Item.GetItem (item [i].itemID);
                 // An item counts as a character when its category equals PlayerID, which flips the
                 // NEW badge style.
                 if(acquiredItem.CategoryID == PlayerID)
@@ -74,9 +74,9 @@ public class AcquisitionList : MonoBehaviour {
                 }
                 // NEWかどうかを設定する
                 itemController.SetIsNew (item [i].isFirstGet, isCharacter);
-                itemController.SetItemData (Item.GetItem (item [i].acquisitionTime));
+                itemController.SetItemData (Item.GetItem (item [i].itemID));
 
-                Item itemData = Item.GetItem (item [i].acquisitionTime);
+                Item itemData = Item.GetItem (item [i].itemID);
                 itemIcons.Add (itemController);
                 items.Add (itemData);
 
@@ -91,7 +91,7 @@ public class AcquisitionList : MonoBehaviour {
                 {
                     itemController.SetIcon (Common.itemIconPath + itemData.ModelName);
                 }
-                itemController.SetName(Item.GetItem(item[i].acquisitionTime).Name);
+                itemController.SetName(Item.GetItem(item[i].itemID).Name);
 
                 itemController.SetDialog (dialog);
                 itemController.SetParent (this);

@@ -434,7 +434,7 @@ public class GameContoroller : MonoBehaviour {
 		// Items flagged as first-time in this run are added to the saved list of items shown as
 		// new.
 		for(int ii = 0; ii < getItemList.Count; ii++){
-			if (getItemList [ii].isFirstGet)	newItemsID.Add (getItemList [ii].acquisitionTime);
+			if (getItemList [ii].isFirstGet)	newItemsID.Add (getItemList [ii].itemID);
 		}
 		Player.GetPlayer ().SetnewItemsID (newItemsID);
 
@@ -523,14 +523,14 @@ public class GameContoroller : MonoBehaviour {
 			getItemCount++;								//ランダムボックスで獲得したアイテムの個数
 			bool isFirst = true;
 			foreach (GetItems item in getItemList) {
-				if (item.acquisitionTime == itemId) {
+				if (item.itemID == itemId) {
 					isFirst = false;
 					break;
 				}
 			}
 			if(isFirst){
 				GetItems getItem = new GetItems();
-				getItem.acquisitionTime = itemId;
+				getItem.itemID = itemId;
 				getItem.isFirstGet = !acquisitionItemList.Contains (itemId) ? true : false;
 				getItemList.Add(getItem);				//入手リストに加える
 			}

@@ -5,6 +5,6 @@ using UnityEngine;
 /// </summary>
 public class GetItems
 {
-    public int acquisitionTime { get; set; }
+    public int itemID { get; set; }
     public bool isFirstGet { get; set; }
 }

@@ -13,7 +13,7 @@ public class ShareItemsController : MonoBehaviour {
     public void SetItems (List<GetItems> items, List<int> characterIDs) {
         List<int> ids = new List<int> (characterIDs);
         foreach (GetItems item in items) {
-            if (!ids.Contains (item.acquisitionTime)) ids.Add (item.acquisitionTime);
+            if (!ids.Contains (item.itemID)) ids.Add (item.itemID);
         }
 
         int i = 0;
