@@ -47,7 +47,7 @@ public class CharacterBase : RoadCrossing_Custom.RCGPlayer {
     protected GameObject character;
     protected Texture defaultTex;     //Textureのキャッシュ
     protected SkinnedMeshRenderer skinRenderer; //tectureを参照
-    protected Blink gb;
+    protected Blink blink;
 
 
     protected virtual void Start()
@@ -84,7 +84,7 @@ public class CharacterBase : RoadCrossing_Custom.RCGPlayer {
 
         // テクスチャ変更
         skinRenderer = character.GetComponentInChildren<SkinnedMeshRenderer>();
-        gb = character.GetComponentInChildren<Blink>();
+        blink = character.GetComponentInChildren<Blink>();
         // The starting texture is cached in defaultTex so a later ChangeTex(Texture) can restore it.
         defaultTex = skinRenderer.material.mainTexture;
     }

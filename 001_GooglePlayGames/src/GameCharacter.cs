@@ -503,7 +503,7 @@ public class GameCharacter : CharacterBase {
 					GameObject commonEffect = Instantiate (dieEffectCommon);
 					commonEffect.transform.SetParent(transform, false);
 					commonEffect.transform.position = transform.position;
-					gb.SetCanBlink (false);
+					blink.SetCanBlink (false);
 					GameData.GetInstance ().Save ();
 				}
 			}

@@ -11,6 +11,6 @@ public class ShareCharacter : CharacterBase {
 		base.Start ();
 		// The model takes this object's world rotation as its local rotation.
 		character.transform.localRotation = transform.rotation;
-		gb.SetCanBlink (false);
+		blink.SetCanBlink (false);
 	}
 }
